@@ -1,0 +1,25 @@
+using DG.Tweening;
+using Ixberex;
+using UnityEngine;
+
+namespace SydaTia.Game
+{
+    public class AddBallProp : MonoBehaviour
+    {
+        [SerializeField]
+        private SpriteRenderer m_Renderer;
+
+        public void Move2BottomEdge(float bottom, float speed, Ease ease)
+        {
+            bottom += m_Renderer.sprite.bounds.size.y * 0.5f;
+            float num = base.transform.localPosition.y - bottom;
+            base.transform.DOLocalMoveY(bottom, num / speed).SetEase(ease);
+        }
+
+        public void Apply()
+        {
+            TMonoSingleton<LevelControl>.S.ballControl.AddNewBall(base.transform.position);
+            TMonoSingleton<GameObjectPoolMgr>.S.Recycle(base.gameObject);
+        }
+    }
+}

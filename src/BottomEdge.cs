@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace SydaTia.Game
+{
+    public class BottomEdge : MonoBehaviour
+    {
+        private Collider2D m_Collider;
+
+        private void OnTriggerEnter2D(Collider2D collision)
+        {
+            Ball component = collision.GetComponent<Ball>();
+            if (!(component == null))
+            {
+                component.OnHitBottom();
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using Ixberex;
+using UnityEngine;
+
+namespace SydaTia.Game
+{
+    public class DesignEditor
+    {
+    }
+}
