@@ -98,13 +98,13 @@ namespace SydaTia.Game
             switch (TSingleton<BallModule>.S.GetBallState(m_Data))
             {
                 case BallModule.BallState.Locked:
-                    TSingleton<BallModule>.S.Try2BuyBall(m_Data);
+                    TSingleton<BallModule>.S.Try2BuyBall(m_Data, true);
                     break;
                 case BallModule.BallState.Selected:
                     // nothing
                     break;
                 case BallModule.BallState.UnLock:
-                    TSingleton<BallModule>.S.Try2SelectBall(m_Data);
+                    TSingleton<BallModule>.S.Try2SelectBall(m_Data, true);
                     break;
                 default:
                     break;

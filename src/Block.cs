@@ -32,7 +32,7 @@ namespace SydaTia.Game
 		public void SetBlockInfo(BlockInfo info)
 		{
 			m_BlockInfo = info;
-			m_BlockInfo.SetInitCount(info.blockCount);
+			m_BlockInfo.SetInitCount(info.GetBlockCount());
 			m_EffectFrame = 0;
 			if (m_RendererRoot != null)
 			{
@@ -55,7 +55,7 @@ namespace SydaTia.Game
 			{
 				return;
 			}
-			if (m_BlockInfo.GetBlockType() == BlockType.NORMAL
+			if (m_BlockInfo.GetBlockType() == BlockType.BLOCK
 				|| m_BlockInfo.GetBlockType() == BlockType.BOOM
 				|| m_BlockInfo.GetBlockType() == 6)
 			{

@@ -143,7 +143,7 @@ namespace SydaTia.Game
 				m_TempInfoArray[i] = null;
 			}
 
-			m_TempInfoArray[0] = new BlockInfo(TDBlockTable.GetRandomBlockIDAsType(BlockType.ADD_BALL), BlockType.ADD_BALL, 1, -1);
+			m_TempInfoArray[0] = new BlockInfo(TDBlockTable.GetRandomBlockIDAsType(BlockType.ADD_PROP), BlockType.ADD_PROP, 1, -1);
 
 			//先暴力算法吧
 			int round = m_RoundCount;
@@ -177,14 +177,14 @@ namespace SydaTia.Game
 
 					if (rand < 5)
 					{
-						m_TempInfoArray[tempBlockIndex] = new BlockInfo(TDBlockTable.GetRandomBlockIDAsType(BlockType.CLEAR_ALLLINE), BlockType.CLEAR_ALLLINE, genCount2, randLineIndex);
+						m_TempInfoArray[tempBlockIndex] = new BlockInfo(TDBlockTable.GetRandomBlockIDAsType(BlockType.CLEAR_LINE_H), BlockType.CLEAR_LINE_H, genCount2, randLineIndex);
 					}
 					else if (rand < 10)
 					{
-						m_TempInfoArray[tempBlockIndex] = new BlockInfo(TDBlockTable.GetRandomBlockIDAsType(BlockType.CLEAR_ALLROW), BlockType.CLEAR_ALLROW, genCount2, randLineIndex);
+						m_TempInfoArray[tempBlockIndex] = new BlockInfo(TDBlockTable.GetRandomBlockIDAsType(BlockType.CLEAR_LINE_V), BlockType.CLEAR_LINE_V, genCount2, randLineIndex);
 					}
 					else
-						m_TempInfoArray[tempBlockIndex] = new BlockInfo(TDBlockTable.GetRandomBlockIDAsType(BlockType.NORMAL), BlockType.NORMAL, genCount2, -1);
+						m_TempInfoArray[tempBlockIndex] = new BlockInfo(TDBlockTable.GetRandomBlockIDAsType(BlockType.BLOCK), BlockType.BLOCK, genCount2, -1);
 				}
 				else
 				{

@@ -79,7 +79,7 @@ namespace SydaTia.Game
 			{
 				if (m_InfoMap[1, x] != null)
 				{
-					if (m_InfoMap[1, x].GetBlockType() == BlockType.NORMAL
+					if (m_InfoMap[1, x].GetBlockType() == BlockType.BLOCK
 						|| m_InfoMap[1, x].GetBlockType() == BlockType.BOOM)
 					{
 						return true;
@@ -111,7 +111,7 @@ namespace SydaTia.Game
 			{
 				if (m_InfoMap[0, x] != null)
 				{
-					if (m_InfoMap[0, x].GetBlockType() == BlockType.NORMAL || 
+					if (m_InfoMap[0, x].GetBlockType() == BlockType.BLOCK || 
 						m_InfoMap[0, x].GetBlockType() == BlockType.BOOM || 
 						m_InfoMap[0, x].GetBlockType() == 6)
 					{

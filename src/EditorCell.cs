@@ -91,10 +91,10 @@ namespace SydaTia.Game
             }
             m_BlockInfo.SetBlockID(toggle.blockID);
 
-            if (m_BlockInfo.GetBlockType() == (int)BlockType.BLOCK_TYPE_LIFETIME ||
-                m_BlockInfo.GetBlockType() == (int)BlockType.BLOCK_TYPE_BOMB ||
-                m_BlockInfo.GetBlockType() == (int)BlockType.BLOCK_TYPE_BUFF ||
-                m_BlockInfo.GetBlockType() == (int)BlockType.BLOCK_TYPE_DROP)
+            if (m_BlockInfo.GetBlockType() == (int)BlockType.CLEAR_LINE_H ||
+                m_BlockInfo.GetBlockType() == (int)BlockType.BOOM ||
+                m_BlockInfo.GetBlockType() == (int)BlockType.CLEAR_LINE_V ||
+                m_BlockInfo.GetBlockType() == (int)BlockType.ADD_PROP)
             {
                 m_BlockInfo.SetBlockCount(1);
             }

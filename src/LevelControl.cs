@@ -335,7 +335,7 @@ namespace SydaTia.Game
 
             if (m_LevelComponment == null || m_LevelComponment.Length == 0)
             {
-                m_LevelComponment = GetComponents<LevelComponent>();
+                m_LevelComponment = GetComponents<LevelComponment>();
             }
 
             for (int i = 0; i < m_LevelComponment.Length; i++)

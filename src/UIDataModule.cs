@@ -2,28 +2,6 @@ using Ixberex;
 
 namespace SydaTia.Game
 {
-    /// <summary>
-    /// Each game screen id is registered with its prefab path in RegisterAllPanel.
-    /// </summary>
-    public enum UIID
-    {
-        LogoPanel,
-        HomePanel,
-        GamePanel,
-        PausePanel,
-        GameOverBasePanel,
-        GameOverInfoPanel,
-        RevivePanel,
-        WorldUIPanel,
-        ShopPanel,
-        EditorPanel,
-        LevelCompletePanel,
-        SignPanel,
-        UnLockLevelPanel,
-        RatePanel,
-        WheelPanel,
-    }
-
     public class UIDataModule : AbstractModule
 	{
         /// <summary>
@@ -90,7 +68,12 @@ namespace SydaTia.Game
             UIDataTable.AddPanelData(UIID.SignPanel, null, "GamePanel/SignPanel", true, (int)PanelOrder.NONE);
             UIDataTable.AddPanelData(UIID.UnLockLevelPanel, null, "GamePanel/UnlockLevelPanel", true, (int)PanelOrder.NONE);
             UIDataTable.AddPanelData(UIID.RatePanel, null, "GamePanel/RatePanel", true, (int)PanelOrder.NONE);
-            UIDataTable.AddPanelData(UIID.WheelPanel, null, "Gamepanel/WheelPanel", true, (int)PanelOrder.NONE);
+            UIDataTable.AddPanelData(UIID.WheelPanel, null, "GamePanel/WheelPanel", true, (int)PanelOrder.NONE);
+            UIDataTable.AddPanelData(UIID.GiveUpLevelPanel, null, "GamePanel/GiveUpLevelPanel", true, (int)PanelOrder.NONE);
+            UIDataTable.AddPanelData(UIID.GiftCongratsPanel, null, "GamePanel/GiftCongratsPanel", true, (int)PanelOrder.NONE);
+            UIDataTable.AddPanelData(UIID.BeyondUserTipsPanel, null, "GamePanel/BeyondUserTipsPanel", true, (int)PanelOrder.NONE);
+            UIDataTable.AddPanelData(UIID.AchievementUnlockPanel, null, "GamePanel/AchievementUnlockPanel", true, (int)PanelOrder.NONE);
+            UIDataTable.AddPanelData(EngineUI.RatePanel, null, "GamePanel/RatePanel", true, (int)PanelOrder.NONE);
         }
     }
 }

@@ -1,0 +1,14 @@
+namespace SydaTia.Game
+{
+    /// <summary>
+    /// An achievement type's tracking process (AbstractAchievementProcess).
+    /// </summary>
+    public interface IAchievementProcess
+    {
+        int achievementTypeID { get; }
+
+        void StartTrack();
+
+        bool CheckHasFinishAbleAchievement();
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for DOTween's LoopType enum (small working replacement, not the real library).
+namespace DG.Tweening
+{
+    public enum LoopType
+    {
+        Restart = 0,
+        Yoyo = 1,
+        Incremental = 2,
+    }
+}

@@ -1,0 +1,26 @@
+// Stand-in for UnityEngine's BoxCollider2D (engine stand-in, not the real engine).
+using System;
+
+namespace UnityEngine
+{
+    // An axis-aligned box of size (times the object's scale) around the offset; Physics2D.Raycast tests it.
+    public class BoxCollider2D : Collider2D
+    {
+        [SerializeField] private Vector2 m_Size = new Vector2(1f, 1f);
+
+        public Vector2 size
+        {
+            get { return m_Size; }
+            set { m_Size = value; }
+        }
+
+        public override Bounds bounds
+        {
+            get
+            {
+                Vector3 scale = worldScale;
+                return new Bounds(worldCenter, new Vector3(Math.Abs(m_Size.x * scale.x), Math.Abs(m_Size.y * scale.y), 0f));
+            }
+        }
+    }
+}

@@ -1,0 +1,124 @@
+// Engine stand-in's rules for which fields Unity would serialize (used by Instantiate and the prefab loader).
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using UnityEngine.Events;
+
+namespace UnityEngine
+{
+    internal static class SerializedFields
+    {
+        private const BindingFlags kDeclared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        private static readonly Dictionary<Type, FieldInfo[]> s_Copyable = new Dictionary<Type, FieldInfo[]>();
+
+        // Types declared by the engine itself: all their fields are state that a copy keeps.
+        public static bool IsEngineType(Type type)
+        {
+            return type.Assembly == typeof(Object).Assembly;
+        }
+
+        // The engine's own bookkeeping classes: their fields (ids, owner links, life-cycle flags) are never copied or set.
+        public static bool IsBookkeepingBase(Type type)
+        {
+            return type == typeof(object) || type == typeof(ValueType) || type == typeof(Object) || type == typeof(Component)
+                || type == typeof(Behaviour) || type == typeof(MonoBehaviour) || type == typeof(ScriptableObject);
+        }
+
+        // Fields that Instantiate copies: every field of engine types (delegates aside), serialized fields of the others.
+        public static FieldInfo[] Copyable(Type type)
+        {
+            FieldInfo[] fields;
+            if (s_Copyable.TryGetValue(type, out fields))
+            {
+                return fields;
+            }
+            List<FieldInfo> list = new List<FieldInfo>();
+            for (Type t = type; t != null && !IsBookkeepingBase(t); t = t.BaseType)
+            {
+                bool engine = IsEngineType(t);
+                foreach (FieldInfo field in t.GetFields(kDeclared))
+                {
+                    if (engine ? !typeof(Delegate).IsAssignableFrom(field.FieldType) : IsSerialized(field))
+                    {
+                        list.Add(field);
+                    }
+                }
+            }
+            fields = list.ToArray();
+            s_Copyable[type] = fields;
+            return fields;
+        }
+
+        // A field that the prefab file may set: public or [SerializeField] (any field of an engine type).
+        public static FieldInfo FindSettable(Type type, string name)
+        {
+            for (Type t = type; t != null && !IsBookkeepingBase(t); t = t.BaseType)
+            {
+                FieldInfo field = t.GetField(name, kDeclared);
+                if (field != null && (field.IsPublic || field.IsDefined(typeof(SerializeField), false) || IsEngineType(t)))
+                {
+                    return field;
+                }
+            }
+            return null;
+        }
+
+        public static bool IsSerialized(FieldInfo field)
+        {
+            return !field.IsInitOnly && !field.IsNotSerialized
+                && (field.IsPublic || field.IsDefined(typeof(SerializeField), false))
+                && IsSerializableType(field.FieldType);
+        }
+
+        public static bool IsSerializableType(Type type)
+        {
+            if (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal))
+            {
+                return true;
+            }
+            if (typeof(Object).IsAssignableFrom(type) || typeof(UnityEventBase).IsAssignableFrom(type))
+            {
+                return true;
+            }
+            if (typeof(Delegate).IsAssignableFrom(type) || type.IsInterface || type.IsPointer)
+            {
+                return false;
+            }
+            if (type.IsArray)
+            {
+                return type.GetArrayRank() == 1 && IsSerializableType(type.GetElementType());
+            }
+            if (IsList(type))
+            {
+                return IsSerializableType(type.GetGenericArguments()[0]);
+            }
+            if (type.IsValueType)
+            {
+                return true;
+            }
+            return !type.IsAbstract && (type.Attributes & TypeAttributes.Serializable) != 0;
+        }
+
+        public static bool IsList(Type type)
+        {
+            return type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>);
+        }
+
+        // An instance with its constructor run when it has a parameterless one, else a blank one.
+        public static object CreateInstance(Type type)
+        {
+            if (type.IsValueType || type.GetConstructor(kDeclared & ~BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null) != null)
+            {
+                return Activator.CreateInstance(type, true);
+            }
+            object blank = RuntimeHelpers.GetUninitializedObject(type);
+            Object engineObject = blank as Object;
+            if ((object)engineObject != null)
+            {
+                engineObject.AssignNewInstanceId();
+            }
+            return blank;
+        }
+    }
+}

@@ -1,0 +1,252 @@
+// Stand-in for UnityEngine's Transform (engine stand-in, not the real engine).
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    // World position = parent's world position + parent's world scale x local position.
+    // Rotation is kept and read back (composed with the parents'), but it does not move children.
+    public class Transform : Component, IEnumerable
+    {
+        private Transform m_Parent;
+        private readonly List<Transform> m_Children = new List<Transform>();
+        internal Vector3 m_LocalPosition;
+        internal Quaternion m_LocalRotation = Quaternion.identity;
+        internal Vector3 m_LocalScale = new Vector3(1f, 1f, 1f);
+
+        internal Transform()
+        {
+        }
+
+        public Transform parent
+        {
+            get { return m_Parent; }
+            set { SetParent(value, true); }
+        }
+
+        public int childCount
+        {
+            get { return m_Children.Count; }
+        }
+
+        public Transform GetChild(int index)
+        {
+            return m_Children[index];
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return m_Children.ToArray().GetEnumerator();
+        }
+
+        public Vector3 localPosition
+        {
+            get { return m_LocalPosition; }
+            set { m_LocalPosition = value; }
+        }
+
+        public Vector3 position
+        {
+            get
+            {
+                if ((object)m_Parent == null)
+                {
+                    return m_LocalPosition;
+                }
+                Vector3 scale = m_Parent.lossyScale;
+                Vector3 origin = m_Parent.position;
+                return new Vector3(origin.x + scale.x * m_LocalPosition.x, origin.y + scale.y * m_LocalPosition.y,
+                    origin.z + scale.z * m_LocalPosition.z);
+            }
+            set
+            {
+                if ((object)m_Parent == null)
+                {
+                    m_LocalPosition = value;
+                    return;
+                }
+                Vector3 scale = m_Parent.lossyScale;
+                Vector3 origin = m_Parent.position;
+                m_LocalPosition = new Vector3(Divide(value.x - origin.x, scale.x), Divide(value.y - origin.y, scale.y),
+                    Divide(value.z - origin.z, scale.z));
+            }
+        }
+
+        public Vector3 localScale
+        {
+            get { return m_LocalScale; }
+            set { m_LocalScale = value; }
+        }
+
+        public Vector3 lossyScale
+        {
+            get
+            {
+                if ((object)m_Parent == null)
+                {
+                    return m_LocalScale;
+                }
+                Vector3 parentScale = m_Parent.lossyScale;
+                return new Vector3(parentScale.x * m_LocalScale.x, parentScale.y * m_LocalScale.y, parentScale.z * m_LocalScale.z);
+            }
+        }
+
+        public Quaternion localRotation
+        {
+            get { return m_LocalRotation; }
+            set { m_LocalRotation = value; }
+        }
+
+        public Quaternion rotation
+        {
+            get { return (object)m_Parent == null ? m_LocalRotation : m_Parent.rotation * m_LocalRotation; }
+            set { m_LocalRotation = (object)m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
+        }
+
+        public Vector3 eulerAngles
+        {
+            get { return rotation.eulerAngles; }
+            set { rotation = Quaternion.Euler(value); }
+        }
+
+        public Vector3 localEulerAngles
+        {
+            get { return m_LocalRotation.eulerAngles; }
+            set { m_LocalRotation = Quaternion.Euler(value); }
+        }
+
+        // Space.Self, as Unity's default.
+        public void Rotate(Vector3 eulers)
+        {
+            m_LocalRotation = m_LocalRotation * Quaternion.Euler(eulers);
+        }
+
+        public Vector3 TransformPoint(Vector3 position)
+        {
+            Vector3 scale = lossyScale;
+            Vector3 origin = this.position;
+            return new Vector3(origin.x + scale.x * position.x, origin.y + scale.y * position.y, origin.z + scale.z * position.z);
+        }
+
+        public void SetParent(Transform parent)
+        {
+            SetParent(parent, true);
+        }
+
+        public void SetParent(Transform parent, bool worldPositionStays)
+        {
+            if ((object)parent == (object)m_Parent || m_Destroyed)
+            {
+                return;
+            }
+            for (Transform t = parent; (object)t != null; t = t.m_Parent)
+            {
+                if ((object)t == this)
+                {
+                    Debug.LogError("SetParent: '" + name + "' cannot be parented under its own child.");
+                    return;
+                }
+            }
+            Vector3 worldPosition = position;
+            Quaternion worldRotation = rotation;
+            Vector3 worldScale = lossyScale;
+            DetachFromParent();
+            m_Parent = parent;
+            if ((object)parent != null)
+            {
+                parent.m_Children.Add(this);
+            }
+            if (worldPositionStays)
+            {
+                position = worldPosition;
+                rotation = worldRotation;
+                Vector3 parentScale = (object)parent == null ? new Vector3(1f, 1f, 1f) : parent.lossyScale;
+                m_LocalScale = new Vector3(Divide(worldScale.x, parentScale.x), Divide(worldScale.y, parentScale.y),
+                    Divide(worldScale.z, parentScale.z));
+            }
+            if (gameObject.m_Live)
+            {
+                gameObject.SyncTree();
+            }
+        }
+
+        // Raw attach for building copies and templates (no life-cycle, local values kept).
+        internal void AttachTo(Transform parent)
+        {
+            DetachFromParent();
+            m_Parent = parent;
+            if ((object)parent != null)
+            {
+                parent.m_Children.Add(this);
+            }
+        }
+
+        internal void DetachFromParent()
+        {
+            if ((object)m_Parent != null)
+            {
+                m_Parent.m_Children.Remove(this);
+                m_Parent = null;
+            }
+        }
+
+        public Transform Find(string path)
+        {
+            Transform current = this;
+            foreach (string part in path.Split('/'))
+            {
+                Transform next = null;
+                foreach (Transform child in current.m_Children)
+                {
+                    if (child.name == part)
+                    {
+                        next = child;
+                        break;
+                    }
+                }
+                if ((object)next == null)
+                {
+                    return null;
+                }
+                current = next;
+            }
+            return current;
+        }
+
+        public Transform FindChild(string path)
+        {
+            return Find(path);
+        }
+
+        public int GetSiblingIndex()
+        {
+            return (object)m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this);
+        }
+
+        public void SetSiblingIndex(int index)
+        {
+            if ((object)m_Parent == null)
+            {
+                return;
+            }
+            List<Transform> siblings = m_Parent.m_Children;
+            siblings.Remove(this);
+            siblings.Insert(System.Math.Max(0, System.Math.Min(index, siblings.Count)), this);
+        }
+
+        public void SetAsLastSibling()
+        {
+            SetSiblingIndex(int.MaxValue);
+        }
+
+        public void SetAsFirstSibling()
+        {
+            SetSiblingIndex(0);
+        }
+
+        private static float Divide(float value, float by)
+        {
+            return by == 0f ? 0f : value / by;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for UnityEngine's WaitForSeconds (engine stand-in, not the real engine).
+namespace UnityEngine
+{
+    // Waits in scaled time (Time.time).
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float m_Seconds;
+
+        public WaitForSeconds(float seconds)
+        {
+            m_Seconds = seconds;
+        }
+    }
+}
