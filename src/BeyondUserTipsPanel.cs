@@ -58,6 +58,7 @@ namespace SydaTia.Game
             }
 
             UpdateUI();
+            OnIconReady2Show();
         }
 
         private void OnIconReady2Show()
@@ -80,7 +81,7 @@ namespace SydaTia.Game
             }
 
             m_Root.transform.localPosition = m_StartPosition;
-            DOTween.Sequence()
+            m_Tween = DOTween.Sequence()
                 .Append(m_Root.DOLocalMove(m_EndPosition, m_MoveAnimTime))
                 .AppendInterval(m_FadeAnimTime)
                 .OnComplete(OnAnimComplate);

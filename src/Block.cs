@@ -34,6 +34,7 @@ namespace SydaTia.Game
 			m_BlockInfo = info;
 			m_BlockInfo.SetInitCount(info.GetBlockCount());
 			m_EffectFrame = 0;
+			m_CurrentIndex.Set(-1, -1);
 			if (m_RendererRoot != null)
 			{
 				m_RendererRoot.localScale = Vector3.one;

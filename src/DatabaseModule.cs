@@ -127,8 +127,8 @@ namespace SydaTia.Game
         {
             get
             {
-                // No default is given, so a missing key reads 0, unlike HasGetDiamond1's -1.
-                m_HasGetDiamond2 = PlayerPrefs.GetInt(HAS_GET_DIAMOND2);
+                // Re-read on every get. Reads -1 when never set.
+                m_HasGetDiamond2 = PlayerPrefs.GetInt(HAS_GET_DIAMOND2, -1);
                 return m_HasGetDiamond2;
             }
             set

@@ -39,7 +39,7 @@ namespace SydaTia.Game
 
         private void OnClickOKButton()
         {
-
+            AdDisplayer.Builder().SetPlacementID(AdDefine.AD_PLACEMENT_PAUSE_INTER).SetOnAdShowResultCallback(OnRestartADEvent).Show(AdDefine.AD_TAG_PAUSEPANEL);
         }
 
         private void OnRestartADEvent(bool isShowSuccess, bool isRewardSuccess, string rewardID)
@@ -52,9 +52,10 @@ namespace SydaTia.Game
         private IEnumerator DoRestart(bool delay)
         {
             GameplayMgr.S.ForceOverLevel();
+            GameplayMgr.S.CleanLevel();
             if (delay)
             {
-                yield return new WaitForSeconds(0.1f);
+                yield return new WaitForSecondsRealtime(0.1f);
             }
 
             CloseSelfPanel();

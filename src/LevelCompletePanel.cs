@@ -183,6 +183,7 @@ namespace SydaTia.Game
             TMonoSingleton<AudioMgr>.S.PlaySound("click");
             GameplayMgr.S.ForceOverLevel();
             GameplayMgr.S.CleanLevel();
+            GameplayMgr.S.ResumeLevel();
             CloseSelfPanel();
             UIMgr.S.OpenPanel(UIID.HomePanel);
 

@@ -80,7 +80,7 @@ namespace SydaTia.Game
         private void GetReward(bool isDouble)
         {
             TSingleton<SignSystem>.S.weekSignState.Sign();
-            var signData = TDSignTable.GetData(TSingleton<SignSystem>.S.weekSignState.signAbleIndex + 1);
+            var signData = TDSignTable.GetData(TSingleton<SignSystem>.S.weekSignState.signAbleIndex);
             int rewardNum = signData.rewardNum;
             if (isDouble)
             {

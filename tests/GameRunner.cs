@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Reflection.Emit;
 using HedgehogTeam.EasyTouch;
 using Ixberex;
 using SydaTia.Game;
@@ -60,12 +61,30 @@ namespace SydaTia.Tests
                     {
                         continue;
                     }
+                    // Statics go back to default (TSingleton's m_Instance has no initializer), then the type initializer sets the others again.
+                    foreach (FieldInfo field in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
+                    {
+                        if (!field.IsLiteral && !field.IsInitOnly)
+                        {
+                            field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+                        }
+                    }
                     if (t.TypeInitializer != null)
                     {
-                        t.TypeInitializer.Invoke(null, null);
+                        RunTypeInitializer(t);
                     }
                 }
             }
+        }
+
+        // TypeInitializer.Invoke does nothing once the type is initialized; a direct call runs it again.
+        private static void RunTypeInitializer(Type type)
+        {
+            DynamicMethod method = new DynamicMethod("RunTypeInitializer", null, Type.EmptyTypes, type, true);
+            ILGenerator il = method.GetILGenerator();
+            il.Emit(OpCodes.Call, type.TypeInitializer);
+            il.Emit(OpCodes.Ret);
+            method.Invoke(null, null);
         }
 
         private static void ClearStaticEvents(Type type)
@@ -144,6 +163,28 @@ namespace SydaTia.Tests
         {
             Device.PressKey(KeyCode.Escape);
             Frames(1);
+        }
+
+        /// <summary>
+        /// A contact the physics engine would report between target's object and other: OnTriggerEnter2D with other's
+        /// Collider2D when target's collider is a trigger, else OnCollisionEnter2D with a Collision2D from other.
+        /// </summary>
+        public static void Contact(Component target, GameObject other)
+        {
+            Collider2D own = target.GetComponent<Collider2D>();
+            bool trigger = own != null && own.isTrigger;
+            object arg = trigger ? (object)other.GetComponent<Collider2D>() : new Collision2D(other);
+            string message = trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D";
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo method = t.GetMethod(message, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (method != null)
+                {
+                    method.Invoke(target, new object[] { arg });
+                    return;
+                }
+            }
+            throw new ArgumentException(target.GetType().Name + " has no " + message);
         }
 
         public void Dispose()

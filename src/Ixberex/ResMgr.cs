@@ -89,7 +89,12 @@ namespace Ixberex
             string filePath = ResolveFilePath(name);
             if (filePath != null)
             {
-                return Resources.Load(filePath);
+                Object fileAsset = Resources.Load(filePath);
+                // A file of another kind (the table config/block) leaves the name to the art (the sprite block).
+                if (assetType == null || assetType.IsInstanceOfType(fileAsset))
+                {
+                    return fileAsset;
+                }
             }
 
             string artPath = StripResourcesPrefix(name);

@@ -9,9 +9,8 @@ namespace Ixberex
     /// the index of the last day signed and the calendar date it was signed on. One day can be
     /// signed per calendar date. The week goes on from the last signed day (a missed date skips
     /// nothing), and after day 6 a new week starts at day 0.
-    /// signAbleIndex is the last day signed before today (-1 when none this week), so the day
-    /// that can be signed today is signAbleIndex + 1 and the days up to signAbleIndex are taken.
-    /// Signing keeps signAbleIndex as it is until the date changes.
+    /// signAbleIndex is the last day signed (-1 when none this week), so the days up to it are
+    /// taken and the day that can be signed is signAbleIndex + 1.
     /// </summary>
     public class WeekSignState
     {
@@ -67,24 +66,14 @@ namespace Ixberex
         }
 
         /// <summary>
-        /// The last day signed before today, -1 to 5: the day after it is today's. Today signed:
-        /// the day before today's signed day. A week finished on an earlier date: -1.
+        /// The last day signed, -1 to 6: the days up to it are taken and the day after it is the
+        /// one to sign. A week finished on an earlier date: -1.
         /// </summary>
         public int signAbleIndex
         {
             get
             {
-                if (!m_HasSigned)
-                {
-                    return -1;
-                }
-
-                if (!isSignAble)
-                {
-                    return m_LastSignIndex - 1;
-                }
-
-                if (m_LastSignIndex >= DAY_COUNT - 1)
+                if (!m_HasSigned || (isSignAble && m_LastSignIndex >= DAY_COUNT - 1))
                 {
                     return -1;
                 }

@@ -5,13 +5,10 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    // Keeps the running top-level tweens and advances them once a frame from Engine.onFrame
-    // (scaled delta, or unscaled delta for tweens with SetUpdate(true)). A tween created during a frame's
-    // tween update first moves in the next frame.
+    // Advances the top-level tweens once a frame; a failing tween is killed.
     public static class DOTween
     {
-        private static readonly List<Tween> m_Tweens = new List<Tween>();
-        private static readonly List<Tween> m_Running = new List<Tween>();
+        internal static readonly List<Tween> m_Tweens = new List<Tween>();
 
         static DOTween()
         {
@@ -23,35 +20,10 @@ namespace DG.Tweening
             return new Sequence();
         }
 
-        internal static void Add(Tween tween)
-        {
-            m_Tweens.Add(tween);
-        }
-
-        internal static int KillWhere(Predicate<Tween> match, bool complete)
-        {
-            int count = 0;
-            Tween[] tweens = m_Tweens.ToArray();
-            for (int i = 0; i < tweens.Length; ++i)
-            {
-                Tween tween = tweens[i];
-                if (tween.parent == null && tween.isActive && match(tween))
-                {
-                    tween.DoKill(complete);
-                    ++count;
-                }
-            }
-
-            return count;
-        }
-
         private static void OnFrame(float scaledDelta, float unscaledDelta)
         {
-            m_Running.Clear();
-            m_Running.AddRange(m_Tweens);
-            for (int i = 0; i < m_Running.Count; ++i)
+            foreach (Tween tween in m_Tweens.ToArray())
             {
-                Tween tween = m_Running[i];
                 if (tween.parent == null && tween.isActive)
                 {
                     try
@@ -60,14 +32,11 @@ namespace DG.Tweening
                     }
                     catch (Exception e)
                     {
-                        // As the real library's safe mode: a tween that fails is killed, the others go on.
                         tween.DoKill(false);
                         Debug.LogError("DOTween: a tween failed and was killed: " + e);
                     }
                 }
             }
-
-            m_Running.Clear();
             m_Tweens.RemoveAll(t => t.parent != null || !t.isActive);
         }
     }

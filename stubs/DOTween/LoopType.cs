@@ -5,6 +5,5 @@ namespace DG.Tweening
     {
         Restart = 0,
         Yoyo = 1,
-        Incremental = 2,
     }
 }

@@ -4,36 +4,27 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    // Transform shortcuts. Each tween has the transform as its target and reads its start value when it starts.
     public static class ShortcutExtensions
     {
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
-            Vector3 start = Vector3.zero;
-            return new Tweener(target, duration,
-                () => { start = target.localPosition; },
-                p => { target.localPosition = Snap(Lerp(start, endValue, p), snapping); });
+            return To(target, duration, () => target.localPosition, v => target.localPosition = !snapping ? v
+                : new Vector3((float)Math.Round(v.x), (float)Math.Round(v.y), (float)Math.Round(v.z)), endValue);
         }
 
-        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
         {
-            float start = 0f;
-            return new Tweener(target, duration,
-                () => { start = target.localPosition.y; },
-                p =>
-                {
-                    Vector3 position = target.localPosition;
-                    position.y = Snap(start + (endValue - start) * p, snapping);
-                    target.localPosition = position;
-                });
+            return To(target, duration, () => target.localPosition.y, y =>
+            {
+                Vector3 position = target.localPosition;
+                position.y = y;
+                target.localPosition = position;
+            }, endValue);
         }
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         {
-            Vector3 start = Vector3.zero;
-            return new Tweener(target, duration,
-                () => { start = target.localScale; },
-                p => { target.localScale = Lerp(start, endValue, p); });
+            return To(target, duration, () => target.localScale, v => target.localScale = v, endValue);
         }
 
         public static Tweener DOScale(this Transform target, float endValue, float duration)
@@ -41,119 +32,78 @@ namespace DG.Tweening
             return DOScale(target, new Vector3(endValue, endValue, endValue), duration);
         }
 
-        // World rotation, interpolated as euler angles and applied with Quaternion.Euler.
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
-            Vector3 start = Vector3.zero;
-            Vector3 change = Vector3.zero;
-            return new Tweener(target, duration,
-                () =>
-                {
-                    start = target.rotation.eulerAngles;
-                    change = RotationChange(start, endValue, mode);
-                },
-                p => { target.rotation = Quaternion.Euler(start + change * p); });
+            return Rotate(target, duration, () => target.rotation, r => target.rotation = r, endValue, mode);
         }
 
-        // Local rotation, interpolated as euler angles and applied with Quaternion.Euler.
         public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
-            Vector3 start = Vector3.zero;
-            Vector3 change = Vector3.zero;
-            return new Tweener(target, duration,
-                () =>
-                {
-                    start = target.localRotation.eulerAngles;
-                    change = RotationChange(start, endValue, mode);
-                },
-                p => { target.localRotation = Quaternion.Euler(start + change * p); });
+            return Rotate(target, duration, () => target.localRotation, r => target.localRotation = r, endValue, mode);
         }
 
-        // Adds byValue to the local position bit by bit, so other tweens and code may move the transform meanwhile.
-        public static Tweener DOBlendableLocalMoveBy(this Transform target, Vector3 byValue, float duration, bool snapping = false)
+        public static Tweener DOBlendableLocalMoveBy(this Transform target, Vector3 byValue, float duration)
         {
             Vector3 applied = Vector3.zero;
             return new Tweener(target, duration,
-                () => { applied = Vector3.zero; },
+                () => { },
                 p =>
                 {
-                    Vector3 now = Snap(byValue * p, snapping);
+                    Vector3 now = byValue * p;
                     target.localPosition = target.localPosition + (now - applied);
                     applied = now;
                 });
         }
 
-        // Kills the running tweens whose target is this component, its transform or its game object; returns how many.
+        // The tweens of the component, its transform or its game object.
         public static int DOKill(this Component target, bool complete = false)
         {
-            if (ReferenceEquals(target, null))
+            bool alive = target != null;
+            int count = 0;
+            foreach (Tween t in DOTween.m_Tweens.ToArray())
             {
-                return 0;
+                if (t.parent == null && t.isActive && t.target != null && (ReferenceEquals(t.target, target)
+                    || (alive && (ReferenceEquals(t.target, target.transform) || ReferenceEquals(t.target, target.gameObject)))))
+                {
+                    t.DoKill(complete);
+                    ++count;
+                }
             }
-
-            object transform = null;
-            object gameObject = null;
-            if (target != null)
-            {
-                transform = target.transform;
-                gameObject = target.gameObject;
-            }
-
-            return DOTween.KillWhere(t => ReferenceEquals(t.target, target)
-                || (transform != null && ReferenceEquals(t.target, transform))
-                || (gameObject != null && ReferenceEquals(t.target, gameObject)), complete);
+            return count;
         }
 
-        // Fast: each axis takes the short way (at most 180 degrees) to the end angle taken modulo 360.
-        // FastBeyond360: the whole difference. WorldAxisAdd / LocalAxisAdd: endValue is added to the start angles.
-        private static Vector3 RotationChange(Vector3 start, Vector3 endValue, RotateMode mode)
+        internal static Tweener To(object target, float duration, Func<Vector3> get, Action<Vector3> set, Vector3 end)
         {
-            if (mode == RotateMode.WorldAxisAdd || mode == RotateMode.LocalAxisAdd)
-            {
-                return endValue;
-            }
+            Vector3 start = Vector3.zero;
+            return new Tweener(target, duration, () => { start = get(); }, p => set(start + (end - start) * p));
+        }
 
-            if (mode == RotateMode.FastBeyond360)
-            {
-                return endValue - start;
-            }
+        internal static Tweener To(object target, float duration, Func<float> get, Action<float> set, float end)
+        {
+            float start = 0f;
+            return new Tweener(target, duration, () => { start = get(); }, p => set(start + (end - start) * p));
+        }
 
-            return new Vector3(ShortAngle(start.x, endValue.x), ShortAngle(start.y, endValue.y), ShortAngle(start.z, endValue.z));
+        // As euler angles; Fast turns each axis at most 180 degrees.
+        private static Tweener Rotate(Transform target, float duration, Func<Quaternion> get, Action<Quaternion> set,
+            Vector3 end, RotateMode mode)
+        {
+            Vector3 start = Vector3.zero;
+            Vector3 change = Vector3.zero;
+            return new Tweener(target, duration,
+                () =>
+                {
+                    start = get().eulerAngles;
+                    change = mode == RotateMode.FastBeyond360 ? end - start
+                        : new Vector3(ShortAngle(start.x, end.x), ShortAngle(start.y, end.y), ShortAngle(start.z, end.z));
+                },
+                p => set(Quaternion.Euler(start + change * p)));
         }
 
         private static float ShortAngle(float start, float end)
         {
             float change = (end - start) % 360f;
-            if (change > 180f)
-            {
-                change -= 360f;
-            }
-            else if (change < -180f)
-            {
-                change += 360f;
-            }
-
-            return change;
-        }
-
-        private static Vector3 Lerp(Vector3 start, Vector3 end, float p)
-        {
-            return start + (end - start) * p;
-        }
-
-        private static Vector3 Snap(Vector3 value, bool snapping)
-        {
-            if (!snapping)
-            {
-                return value;
-            }
-
-            return new Vector3(Snap(value.x, true), Snap(value.y, true), Snap(value.z, true));
-        }
-
-        private static float Snap(float value, bool snapping)
-        {
-            return snapping ? (float)Math.Round(value) : value;
+            return change > 180f ? change - 360f : (change < -180f ? change + 360f : change);
         }
     }
 }

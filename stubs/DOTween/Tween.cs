@@ -4,18 +4,9 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    // Base of Tweener and Sequence. A tween is created playing and is driven by DOTween from Engine.onFrame
-    // (or by its Sequence when appended to one). Its clock runs through the delay once, then through its loops.
+    // Created playing, driven by DOTween (or its Sequence): the delay once, then the loops.
     public abstract class Tween
     {
-        private object m_Target;
-        private float m_Delay;
-        private int m_Loops = 1;
-        private LoopType m_LoopType = LoopType.Restart;
-        private bool m_IsIndependentUpdate;
-        private TweenCallback m_OnComplete;
-        private Sequence m_Parent;
-        private bool m_IsActive = true;
         private bool m_Started;
         private int m_Loop;
         private float m_Clock;
@@ -25,203 +16,120 @@ namespace DG.Tweening
 
         protected Tween()
         {
-            DOTween.Add(this);
+            DOTween.m_Tweens.Add(this);
         }
 
-        internal object target
-        {
-            get { return m_Target; }
-            set { m_Target = value; }
-        }
+        internal object target { get; set; }
 
-        internal float delay
-        {
-            get { return m_Delay; }
-            set { m_Delay = value; }
-        }
+        internal float delay { get; set; }
 
-        internal int loops
-        {
-            get { return m_Loops; }
-            set { m_Loops = value; }
-        }
+        internal int loops { get; set; } = 1;
 
-        internal LoopType loopType
-        {
-            get { return m_LoopType; }
-            set { m_LoopType = value; }
-        }
+        internal LoopType loopType { get; set; }
 
-        internal bool isIndependentUpdate
-        {
-            get { return m_IsIndependentUpdate; }
-            set { m_IsIndependentUpdate = value; }
-        }
+        internal bool isIndependentUpdate { get; set; }
 
-        internal TweenCallback onComplete
-        {
-            get { return m_OnComplete; }
-            set { m_OnComplete = value; }
-        }
+        internal TweenCallback onComplete { get; set; }
 
-        internal Sequence parent
-        {
-            get { return m_Parent; }
-            set { m_Parent = value; }
-        }
+        internal Sequence parent { get; set; }
 
-        internal bool isActive
-        {
-            get { return m_IsActive; }
-        }
+        internal bool isActive { get; private set; } = true;
 
-        // Delay plus all loops, as a Sequence lays the tween out (infinite loops count as one there).
         internal float nestedSpan
         {
-            get { return m_Delay + m_Duration * (m_Loops < 0 ? 1 : m_Loops); }
+            get { return delay + m_Duration * (loops < 0 ? 1 : loops); }
         }
 
-        // True when the target (or, for a Sequence, a nested tween's target) is a destroyed engine object.
         internal virtual bool IsTargetDestroyed()
         {
-            UnityEngine.Object obj = m_Target as UnityEngine.Object;
-            return !ReferenceEquals(obj, null) && obj == null;
+            return target is UnityEngine.Object && (UnityEngine.Object)target == null;
         }
 
-        // One frame of a top-level tween: a destroyed target ends it silently; past its last loop it completes.
+        // A destroyed target ends the tween silently.
         internal void Update(float scaledDelta, float unscaledDelta)
         {
-            if (!m_IsActive)
-            {
-                return;
-            }
-
             if (IsTargetDestroyed())
             {
-                m_IsActive = false;
+                isActive = false;
                 return;
             }
-
-            m_Clock += m_IsIndependentUpdate ? unscaledDelta : scaledDelta;
-            if (Goto(m_Clock, m_Loops))
+            m_Clock += isIndependentUpdate ? unscaledDelta : scaledDelta;
+            if (Goto(m_Clock, loops))
             {
-                m_IsActive = false;
+                isActive = false;
                 FireOnComplete();
             }
         }
 
-        // Driven by the parent Sequence: time is the position inside the sequence's span for this tween.
         internal void GotoNested(float time)
         {
-            bool complete = Goto(time, m_Loops < 0 ? 1 : m_Loops);
-            if (complete && !m_NestedCompleted)
+            bool complete = Goto(time, loops < 0 ? 1 : loops);
+            bool fire = complete && !m_NestedCompleted;
+            m_NestedCompleted = complete;
+            if (fire)
             {
-                m_NestedCompleted = true;
                 FireOnComplete();
             }
-            else if (!complete)
-            {
-                m_NestedCompleted = false;
-            }
         }
 
+        // complete: jump to the end (of this loop if endless) and fire OnComplete.
         internal void DoKill(bool complete)
         {
-            if (!m_IsActive || m_Parent != null)
+            if (!isActive || parent != null)
             {
                 return;
             }
-
-            if (complete)
+            isActive = false;
+            if (complete && !IsTargetDestroyed())
             {
-                DoComplete();
-                return;
+                int count = loops < 0 ? m_Loop + 1 : loops;
+                Goto(delay + m_Duration * count, count);
+                FireOnComplete();
             }
-
-            m_IsActive = false;
         }
 
-        // Jumps to the end (the end of the current loop for infinite loops), then fires OnComplete and ends the tween.
-        internal void DoComplete()
-        {
-            if (!m_IsActive || m_Parent != null)
-            {
-                return;
-            }
-
-            m_IsActive = false;
-            if (IsTargetDestroyed())
-            {
-                return;
-            }
-
-            int loops = m_Loops < 0 ? m_Loop + 1 : m_Loops;
-            Goto(m_Delay + m_Duration * loops, loops);
-            FireOnComplete();
-        }
-
-        // Moves the tween to the given clock (delay included). Returns true when the clock is past the last loop.
         private bool Goto(float clock, int loops)
         {
-            if (!m_Started && clock < m_Delay)
-            {
-                return false;
-            }
-
             if (!m_Started)
             {
+                if (clock < delay)
+                {
+                    return false;
+                }
                 m_Started = true;
                 Startup();
             }
-
-            float local = Math.Max(0f, clock - m_Delay);
-            int loop;
-            float position;
-            bool complete = false;
-            if (m_Duration <= 0f)
-            {
-                loop = Math.Max(loops, 1) - 1;
-                position = 0f;
-                complete = true;
-            }
-            else
+            float local = Math.Max(0f, clock - delay);
+            int loop = Math.Max(loops, 1) - 1;
+            float position = 0f;
+            bool complete = true;
+            if (m_Duration > 0f)
             {
                 loop = (int)Math.Floor(local / m_Duration);
                 position = local - loop * m_Duration;
-                if (loops >= 0 && loop >= loops)
+                complete = loops >= 0 && loop >= loops;
+                if (complete)
                 {
                     loop = loops - 1;
                     position = m_Duration;
-                    complete = true;
                 }
             }
-
-            if (loop < m_Loop)
-            {
-                m_Loop = loop;
-            }
-
+            m_Loop = Math.Min(m_Loop, loop);
             while (m_Loop < loop)
             {
                 ApplyAt(m_Loop, m_Duration);
                 m_Loop++;
                 OnLoopStart();
             }
-
             ApplyAt(loop, position);
             return complete;
         }
 
         private void FireOnComplete()
         {
-            if (m_OnComplete == null)
-            {
-                return;
-            }
-
             try
             {
-                m_OnComplete();
+                onComplete?.Invoke();
             }
             catch (Exception e)
             {
@@ -229,24 +137,20 @@ namespace DG.Tweening
             }
         }
 
-        // Maps the linear position inside a loop to the position to show (Yoyo runs odd loops backwards).
         protected float LoopPosition(int loop, float position)
         {
-            if (m_LoopType == LoopType.Yoyo && loop % 2 == 1)
-            {
-                return m_Duration - position;
-            }
-
-            return position;
+            return loopType == LoopType.Yoyo && loop % 2 == 1 ? m_Duration - position : position;
         }
 
-        // Called once, when the delay is over: a Tweener reads its start value here.
-        protected abstract void Startup();
+        // Once, when the delay is over.
+        protected virtual void Startup()
+        {
+        }
 
-        // Shows the tween at the given loop and position inside that loop (0..duration).
         protected abstract void ApplyAt(int loop, float position);
 
-        // Called when a new loop begins.
-        protected abstract void OnLoopStart();
+        protected virtual void OnLoopStart()
+        {
+        }
     }
 }

@@ -8,7 +8,7 @@ namespace UnityEngine
     {
         private static string s_RepoAssets;
 
-        // UNITY_DATA_PATH, else the Assets folder next to Game.sln above the running program.
+        // UNITY_DATA_PATH, else the Assets folder next to Game.sln.
         public static string dataPath
         {
             get
@@ -26,12 +26,9 @@ namespace UnityEngine
             }
         }
 
-        public static string streamingAssetsPath
-        {
-            get { return dataPath + "/StreamingAssets"; }
-        }
+        public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
 
-        // UNITY_PERSISTENT_DATA_PATH, else <temp>/ballblocks-persistent; created on use.
+        // UNITY_PERSISTENT_DATA_PATH, else <temp>/ballblocks-persistent.
         public static string persistentDataPath
         {
             get
@@ -44,11 +41,6 @@ namespace UnityEngine
                 Directory.CreateDirectory(path);
                 return Normalize(path);
             }
-        }
-
-        public static void Quit()
-        {
-            Engine.Quit();
         }
 
         private static string FindRepoRoot()

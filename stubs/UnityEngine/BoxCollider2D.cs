@@ -3,18 +3,12 @@ using System;
 
 namespace UnityEngine
 {
-    // An axis-aligned box of size (times the object's scale) around the offset; Physics2D.Raycast tests it.
+    // Axis-aligned, scaled by the object's scale.
     public class BoxCollider2D : Collider2D
     {
         [SerializeField] private Vector2 m_Size = new Vector2(1f, 1f);
 
-        public Vector2 size
-        {
-            get { return m_Size; }
-            set { m_Size = value; }
-        }
-
-        public override Bounds bounds
+        public Bounds bounds
         {
             get
             {

@@ -57,7 +57,6 @@ namespace UnityEngine
             return m_GameObject.GetComponentsInChildren<T>(includeInactive);
         }
 
-        // Destroy(component): OnDisable, OnDestroy for behaviours; then removed from its GameObject.
         internal void DestroyComponent()
         {
             if (m_Destroyed || m_Destroying)

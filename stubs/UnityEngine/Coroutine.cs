@@ -5,52 +5,29 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    // A running IEnumerator: stepped once per frame after Update; nested IEnumerators run on a stack.
+    // Stepped once a frame after Update; nested IEnumerators run on a stack.
     public sealed class Coroutine : YieldInstruction
     {
         internal static readonly List<Coroutine> s_Running = new List<Coroutine>();
 
         private readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
-        private Coroutine m_WaitFor;
-        private List<Coroutine> m_Waiters;
         private float m_ResumeTime;
-        private bool m_WaitingTime;
         private int m_LastStepFrame = -1;
         internal readonly MonoBehaviour owner;
-        internal readonly IEnumerator routine;
         internal bool isDone;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            this.routine = routine;
             m_Stack.Push(routine);
         }
 
-        // Called by the frame loop: resumes the routine once its wait is over.
         internal void Tick()
         {
-            if (isDone || m_LastStepFrame == Time.frameCount)
+            if (!isDone && m_LastStepFrame != Time.frameCount && Time.time >= m_ResumeTime)
             {
-                return;
+                Step();
             }
-            if (m_WaitFor != null)
-            {
-                if (!m_WaitFor.isDone)
-                {
-                    return;
-                }
-                m_WaitFor = null;
-            }
-            if (m_WaitingTime)
-            {
-                if (Time.time < m_ResumeTime)
-                {
-                    return;
-                }
-                m_WaitingTime = false;
-            }
-            Step();
         }
 
         internal void Step()
@@ -80,61 +57,31 @@ namespace UnityEngine
                     continue;
                 }
                 object current = top.Current;
-                WaitForSeconds wait = current as WaitForSeconds;
-                if (wait != null)
+                if (current is WaitForSeconds)
                 {
-                    m_ResumeTime = Time.time + wait.m_Seconds;
-                    m_WaitingTime = true;
+                    m_ResumeTime = Time.time + ((WaitForSeconds)current).m_Seconds;
                     return;
                 }
-                Coroutine other = current as Coroutine;
-                if (other != null)
-                {
-                    if (!other.isDone)
-                    {
-                        m_WaitFor = other;
-                        other.m_Waiters = other.m_Waiters ?? new List<Coroutine>();
-                        other.m_Waiters.Add(this);
-                        return;
-                    }
-                    continue;
-                }
                 IEnumerator nested = current as IEnumerator;
-                if (nested != null)
+                if (nested == null)
                 {
-                    m_Stack.Push(nested);
-                    continue;
+                    return;
                 }
-                // null or anything else: wait one frame.
-                return;
+                m_Stack.Push(nested);
             }
             Stop();
-            // Routines waiting for this one go on in the same frame.
-            if (m_Waiters != null)
-            {
-                foreach (Coroutine waiter in m_Waiters)
-                {
-                    if (!waiter.isDone && waiter.m_WaitFor == this)
-                    {
-                        waiter.m_WaitFor = null;
-                        waiter.Step();
-                    }
-                }
-            }
         }
 
         internal void Stop()
         {
-            if (isDone)
+            if (!isDone)
             {
-                return;
+                isDone = true;
+                m_Stack.Clear();
+                owner.m_Coroutines.Remove(this);
             }
-            isDone = true;
-            m_Stack.Clear();
-            owner.m_Coroutines.Remove(this);
         }
 
-        // One coroutine pass of a frame; routines started during this pass wait for the next frame.
         internal static void TickAll()
         {
             foreach (Coroutine coroutine in s_Running.ToArray())

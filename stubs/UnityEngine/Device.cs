@@ -19,7 +19,6 @@ namespace UnityEngine
         public static event Action<Vector2> onTouchDown;
         public static event Action<Vector2> onTouchUp;
 
-        // Handheld.Vibrate() adds one.
         public static int vibrateCount { get; internal set; }
 
         public static void TouchDown(Vector2 screenPos)
@@ -37,7 +36,7 @@ namespace UnityEngine
             s_Queue.Add((InputKind.Key, new Vector2(0f, 0f), key));
         }
 
-        // Start of a frame: the queued input becomes this frame's Input state and the touch events are raised.
+        // Start of a frame: the queued input becomes this frame's.
         internal static void Dispatch()
         {
             Input.BeginFrame();
@@ -48,11 +47,10 @@ namespace UnityEngine
                 switch (item.kind)
                 {
                     case InputKind.TouchDown:
-                        Input.TouchDown(item.position);
+                        Input.TouchDown();
                         Raise(onTouchDown, item.position);
                         break;
                     case InputKind.TouchUp:
-                        Input.TouchUp(item.position);
                         Raise(onTouchUp, item.position);
                         break;
                     default:
@@ -84,7 +82,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             s_Queue.Clear();
-            Input.Reset();
+            Input.BeginFrame();
             vibrateCount = 0;
         }
     }

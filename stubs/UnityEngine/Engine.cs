@@ -1,15 +1,15 @@
 // Engine stand-in's host side: runs frames and quits, as Unity's player loop does.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
     public static class Engine
     {
-        // (scaledDelta, unscaledDelta), raised after the coroutines and before LateUpdate.
+        // (scaledDelta, unscaledDelta)
         public static event Action<float, float> onFrame;
 
-        // One frame: input, Time, Start, Update, coroutines, onFrame, LateUpdate.
         public static void RunFrame(float deltaTime)
         {
             Device.Dispatch();
@@ -29,7 +29,6 @@ namespace UnityEngine
             Send(behaviours, LifeMessage.LateUpdate);
         }
 
-        // The player quitting: focus lost, paused, quit, on every live MonoBehaviour that declares them.
         public static void Quit()
         {
             List<MonoBehaviour> behaviours = SnapshotBehaviours();
@@ -47,10 +46,10 @@ namespace UnityEngine
             }
         }
 
-        // Tests only: an empty scene, fresh Time, no pending input, no cached assets or PlayerPrefs.
+        // Tests only.
         internal static void ResetAll()
         {
-            // OnDestroy handlers may create objects again; a few passes catch those too.
+            // OnDestroy may create objects again.
             for (int pass = 0; pass < 10 && GameObject.s_Live.Count > 0; pass++)
             {
                 foreach (GameObject go in GameObject.s_Live.ToArray())
@@ -75,23 +74,7 @@ namespace UnityEngine
 
         private static List<MonoBehaviour> SnapshotBehaviours()
         {
-            List<MonoBehaviour> result = new List<MonoBehaviour>();
-            foreach (GameObject go in GameObject.s_Live.ToArray())
-            {
-                if (go.m_Destroyed || !go.activeInHierarchy)
-                {
-                    continue;
-                }
-                foreach (Component component in go.ComponentList)
-                {
-                    MonoBehaviour behaviour = component as MonoBehaviour;
-                    if ((object)behaviour != null)
-                    {
-                        result.Add(behaviour);
-                    }
-                }
-            }
-            return result;
+            return Object.FindLive<MonoBehaviour>().ToList();
         }
 
         private static void Send(List<MonoBehaviour> behaviours, LifeMessage message)

@@ -1,12 +1,13 @@
 // Stand-in for UnityEngine's GameObject (engine stand-in, not the real engine).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
     public sealed class GameObject : Object
     {
-        // Live scene objects in creation order; templates built from prefab files are never in it.
+        // Scene objects (not templates) in creation order.
         internal static readonly List<GameObject> s_Live = new List<GameObject>();
 
         private readonly List<Component> m_Components = new List<Component>();
@@ -14,11 +15,6 @@ namespace UnityEngine
         private bool m_ActiveSelf = true;
         private int m_Layer;
         internal bool m_Live;
-
-        public GameObject()
-            : this("New Game Object", true)
-        {
-        }
 
         public GameObject(string name)
             : this(name, true)
@@ -83,7 +79,6 @@ namespace UnityEngine
             }
         }
 
-        // Only for building copies and templates: no life-cycle messages.
         internal void SetActiveSilently(bool value)
         {
             m_ActiveSelf = value;
@@ -98,23 +93,21 @@ namespace UnityEngine
             }
         }
 
-        // Brings every behaviour of this subtree in line with its active/enabled state (Awake, OnEnable, OnDisable).
+        // Sends the subtree the Awake/OnEnable/OnDisable its state calls for.
         internal void SyncTree()
         {
-            foreach (GameObject go in CollectTree())
+            foreach (MonoBehaviour behaviour in Behaviours(CollectTree()))
             {
-                foreach (Component component in go.m_Components.ToArray())
-                {
-                    MonoBehaviour behaviour = component as MonoBehaviour;
-                    if ((object)behaviour != null)
-                    {
-                        behaviour.SyncState();
-                    }
-                }
+                behaviour.SyncState();
             }
         }
 
-        // This object and its descendants, parents before children, children in order.
+        // Per object, a snapshot of its behaviours taken when the walk reaches it.
+        private static IEnumerable<MonoBehaviour> Behaviours(List<GameObject> tree)
+        {
+            return tree.SelectMany(go => go.m_Components.ToArray().OfType<MonoBehaviour>());
+        }
+
         internal List<GameObject> CollectTree()
         {
             List<GameObject> result = new List<GameObject>();
@@ -181,27 +174,12 @@ namespace UnityEngine
 
         public Component GetComponent(Type type)
         {
-            foreach (Component component in m_Components)
-            {
-                if (type.IsInstanceOfType(component))
-                {
-                    return component;
-                }
-            }
-            return null;
+            return m_Components.FirstOrDefault(type.IsInstanceOfType);
         }
 
         public T[] GetComponents<T>()
         {
-            List<T> result = new List<T>();
-            foreach (Component component in m_Components)
-            {
-                if (component is T)
-                {
-                    result.Add((T)(object)component);
-                }
-            }
-            return result.ToArray();
+            return m_Components.OfType<T>().ToArray();
         }
 
         public T GetComponentInChildren<T>(bool includeInactive = false)
@@ -212,25 +190,10 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
-            List<T> result = new List<T>();
-            foreach (GameObject go in CollectTree())
-            {
-                if (!includeInactive && !go.activeInHierarchy)
-                {
-                    continue;
-                }
-                foreach (Component component in go.m_Components)
-                {
-                    if (component is T)
-                    {
-                        result.Add((T)(object)component);
-                    }
-                }
-            }
-            return result.ToArray();
+            return CollectTree().Where(go => includeInactive || go.activeInHierarchy).SelectMany(go => go.m_Components.OfType<T>()).ToArray();
         }
 
-        // Destroy: OnDisable for the whole subtree, then OnDestroy, then the subtree is detached and compares equal to null.
+        // OnDisable for the whole subtree, then OnDestroy.
         internal void DestroyGameObject()
         {
             if (m_Destroyed || m_Destroying)
@@ -242,27 +205,13 @@ namespace UnityEngine
             {
                 go.m_Destroying = true;
             }
-            foreach (GameObject go in tree)
+            foreach (MonoBehaviour behaviour in Behaviours(tree))
             {
-                foreach (Component component in go.m_Components.ToArray())
-                {
-                    MonoBehaviour behaviour = component as MonoBehaviour;
-                    if ((object)behaviour != null)
-                    {
-                        behaviour.SyncState();
-                    }
-                }
+                behaviour.SyncState();
             }
-            foreach (GameObject go in tree)
+            foreach (MonoBehaviour behaviour in Behaviours(tree))
             {
-                foreach (Component component in go.m_Components.ToArray())
-                {
-                    MonoBehaviour behaviour = component as MonoBehaviour;
-                    if ((object)behaviour != null)
-                    {
-                        behaviour.SendDestroy();
-                    }
-                }
+                behaviour.SendDestroy();
             }
             m_Transform.DetachFromParent();
             foreach (GameObject go in tree)

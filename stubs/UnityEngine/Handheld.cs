@@ -3,7 +3,6 @@ namespace UnityEngine
 {
     public static class Handheld
     {
-        // Counted on the device side (Device.vibrateCount).
         public static void Vibrate()
         {
             Device.vibrateCount++;

@@ -1,6 +1,5 @@
 // Engine stand-in's message sender: finds life-cycle methods by name as Unity's player does.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -12,7 +11,7 @@ namespace UnityEngine
         private static readonly string[] s_Names = Enum.GetNames(typeof(LifeMessage));
         private static readonly Dictionary<Type, MethodInfo[]> s_Cache = new Dictionary<Type, MethodInfo[]>();
 
-        // Calls the message if the target's type declares it; an exception is logged and swallowed, as in Unity.
+        // An exception is logged and swallowed.
         public static void Send(Object target, LifeMessage message, object argument)
         {
             MethodInfo method = Lookup(target.GetType())[(int)message];
@@ -23,13 +22,7 @@ namespace UnityEngine
             object[] args = method.GetParameters().Length == 1 ? new object[] { argument } : null;
             try
             {
-                object result = method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
-                IEnumerator routine = result as IEnumerator;
-                MonoBehaviour behaviour = target as MonoBehaviour;
-                if (routine != null && (object)behaviour != null)
-                {
-                    behaviour.StartCoroutine(routine);
-                }
+                method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
             }
             catch (Exception e)
             {
@@ -37,7 +30,7 @@ namespace UnityEngine
             }
         }
 
-        // Most-derived declaration wins, whatever its access level or virtual-ness.
+        // Most-derived declaration wins, whatever its access level.
         private static MethodInfo[] Lookup(Type type)
         {
             MethodInfo[] methods;

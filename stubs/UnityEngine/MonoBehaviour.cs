@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         internal bool m_Awoken;
         internal bool m_Started;
-        // OnEnable ran and OnDisable has not run since.
         internal bool m_IsOn;
         internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
 
@@ -18,7 +17,6 @@ namespace UnityEngine
                 && !m_GameObject.m_Destroying && m_GameObject.activeInHierarchy;
         }
 
-        // Runs whatever of Awake / OnEnable / OnDisable the current state calls for.
         internal void SyncState()
         {
             if (!IsLiveAndActive())
@@ -76,25 +74,6 @@ namespace UnityEngine
             Coroutine.s_Running.Add(coroutine);
             coroutine.Step();
             return coroutine;
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine.owner == this)
-            {
-                routine.Stop();
-            }
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine coroutine in m_Coroutines.ToArray())
-            {
-                if (coroutine.routine == routine)
-                {
-                    coroutine.Stop();
-                }
-            }
         }
 
         public void StopAllCoroutines()

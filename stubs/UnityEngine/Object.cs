@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine's Object (engine stand-in, not the real engine).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -39,11 +40,6 @@ namespace UnityEngine
             m_InstanceId = ++s_NextInstanceId;
         }
 
-        public int GetInstanceID()
-        {
-            return m_InstanceId;
-        }
-
         public override string ToString()
         {
             return name + " (" + GetType().FullName + ")";
@@ -74,12 +70,7 @@ namespace UnityEngine
             return !CompareBaseObjects(x, y);
         }
 
-        public static implicit operator bool(Object exists)
-        {
-            return !CompareBaseObjects(exists, null);
-        }
-
-        // Unity's rule: a destroyed object equals null; two live objects are equal only when they are the same object.
+        // A destroyed object equals null.
         private static bool CompareBaseObjects(Object lhs, Object rhs)
         {
             bool lhsNull = (object)lhs == null;
@@ -109,12 +100,7 @@ namespace UnityEngine
             return (T)ObjectCopier.Copy(original, parent, true);
         }
 
-        public static Object Instantiate(Object original)
-        {
-            return ObjectCopier.Copy(original, null, false);
-        }
-
-        // Takes effect at once (the contract's simplification of Unity's end-of-frame destroy).
+        // Takes effect at once.
         public static void Destroy(Object obj)
         {
             if ((object)obj == null || obj.m_Destroyed)
@@ -147,60 +133,21 @@ namespace UnityEngine
             obj.m_Destroyed = true;
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            Destroy(obj);
-        }
-
         public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (Object found in FindLive(typeof(T), true))
-            {
-                return (T)found;
-            }
-            return null;
+            return FindLive<T>().FirstOrDefault();
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            List<T> result = new List<T>();
-            foreach (Object found in FindLive(typeof(T), false))
-            {
-                result.Add((T)found);
-            }
-            return result.ToArray();
+            return FindLive<T>().ToArray();
         }
 
-        // Live scene objects only (templates and inactive objects are left out), in creation order.
-        private static IEnumerable<Object> FindLive(Type type, bool firstOnly)
+        // Components of active scene objects, in creation order.
+        internal static IEnumerable<T> FindLive<T>()
         {
-            foreach (GameObject go in GameObject.s_Live.ToArray())
-            {
-                if (go.m_Destroyed || !go.activeInHierarchy)
-                {
-                    continue;
-                }
-                if (type.IsInstanceOfType(go))
-                {
-                    yield return go;
-                    if (firstOnly)
-                    {
-                        yield break;
-                    }
-                    continue;
-                }
-                foreach (Component component in go.ComponentList)
-                {
-                    if (type.IsInstanceOfType(component))
-                    {
-                        yield return component;
-                        if (firstOnly)
-                        {
-                            yield break;
-                        }
-                    }
-                }
-            }
+            return GameObject.s_Live.ToArray().Where(go => !go.m_Destroyed && go.activeInHierarchy)
+                .SelectMany(go => go.ComponentList.OfType<T>());
         }
     }
 }

@@ -64,7 +64,6 @@ namespace UnityEngine
             return map[original];
         }
 
-        // Same hierarchy, new components made with their constructors; fields are copied afterwards.
         private static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map, List<KeyValuePair<Component, Component>> pairs)
         {
             GameObject copy = new GameObject(source.name, false);
@@ -96,7 +95,6 @@ namespace UnityEngine
             return copy;
         }
 
-        // ScriptableObject and other assets: a new instance with the fields copied (references kept).
         private static Object CopyAsset(Object original, Dictionary<Object, Object> map)
         {
             Object copy = (Object)SerializedFields.CreateInstance(original.GetType());
@@ -180,7 +178,7 @@ namespace UnityEngine
             return value;
         }
 
-        // A struct is copied as it is, except that the references it holds are remapped.
+        // References held by a struct are remapped.
         private static object CopyStruct(object value, Type type, Dictionary<Object, Object> map, int depth)
         {
             FieldInfo[] refFields;

@@ -5,13 +5,12 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    // One JSON file, playerprefs.json, under Application.persistentDataPath; written on every change.
+    // playerprefs.json under persistentDataPath, written on every change.
     public class PlayerPrefs
     {
         private sealed class Store
         {
             public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
             public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
         }
 
@@ -38,12 +37,6 @@ namespace UnityEngine
             return Current.ints.TryGetValue(key, out value) ? value : defaultValue;
         }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            float value;
-            return Current.floats.TryGetValue(key, out value) ? value : defaultValue;
-        }
-
         public static string GetString(string key, string defaultValue = "")
         {
             string value;
@@ -58,40 +51,11 @@ namespace UnityEngine
             Save();
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            Store store = Current;
-            RemoveKey(store, key);
-            store.floats[key] = value;
-            Save();
-        }
-
         public static void SetString(string key, string value)
         {
             Store store = Current;
             RemoveKey(store, key);
             store.strings[key] = value ?? "";
-            Save();
-        }
-
-        public static bool HasKey(string key)
-        {
-            Store store = Current;
-            return store.ints.ContainsKey(key) || store.floats.ContainsKey(key) || store.strings.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            RemoveKey(Current, key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Store store = Current;
-            store.ints.Clear();
-            store.floats.Clear();
-            store.strings.Clear();
             Save();
         }
 
@@ -104,11 +68,9 @@ namespace UnityEngine
         private static void RemoveKey(Store store, string key)
         {
             store.ints.Remove(key);
-            store.floats.Remove(key);
             store.strings.Remove(key);
         }
 
-        // Engine.ResetAll: the next access reads the file again.
         internal static void DropCache()
         {
             s_Store = null;

@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         private static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
 
-        // Builds the template tree (not in the scene, no messages), then sets the fields, whose paths need the whole tree.
+        // Fields are set once the whole tree exists.
         public static GameObject LoadPrefab(JsonElement json, string path)
         {
             List<KeyValuePair<Component, JsonElement>> pending = new List<KeyValuePair<Component, JsonElement>>();
@@ -25,7 +25,6 @@ namespace UnityEngine
             return root;
         }
 
-        // {"type": "Full.TypeName", "fields": {...}}
         public static ScriptableObject LoadScriptableObject(JsonElement json, string path)
         {
             Type type = FindType(json.GetProperty("type").GetString(), path);
@@ -73,9 +72,6 @@ namespace UnityEngine
                     case "scale":
                         go.transform.m_LocalScale = (Vector3)ConvertValue(typeof(Vector3), value, path, null);
                         break;
-                    case "rotation":
-                        go.transform.m_LocalRotation = (Quaternion)ConvertValue(typeof(Quaternion), value, path, null);
-                        break;
                     case "components":
                         foreach (JsonElement entry in value.EnumerateArray())
                         {
@@ -116,7 +112,6 @@ namespace UnityEngine
             }
         }
 
-        // Fields: public or [SerializeField] on the type or a base class; engine types also take any field or public property.
         private static void SetMembers(object target, JsonElement fields, string path, GameObject root)
         {
             Type type = target.GetType();
@@ -125,17 +120,11 @@ namespace UnityEngine
                 try
                 {
                     FieldInfo field = SerializedFields.FindSettable(type, property.Name);
-                    if (field != null)
-                    {
-                        field.SetValue(target, ConvertValue(field.FieldType, property.Value, path, root));
-                        continue;
-                    }
-                    PropertyInfo setter = FindEngineProperty(type, property.Name);
-                    if (setter == null)
+                    if (field == null)
                     {
                         throw Error(path, type.FullName + " has no serialized field '" + property.Name + "'.");
                     }
-                    setter.SetValue(target, ConvertValue(setter.PropertyType, property.Value, path, root));
+                    field.SetValue(target, ConvertValue(field.FieldType, property.Value, path, root));
                 }
                 catch (InvalidDataException)
                 {
@@ -148,19 +137,6 @@ namespace UnityEngine
             }
         }
 
-        private static PropertyInfo FindEngineProperty(Type type, string name)
-        {
-            foreach (PropertyInfo property in type.GetProperties(BindingFlags.Instance | BindingFlags.Public))
-            {
-                if (property.Name == name && property.CanWrite && property.GetIndexParameters().Length == 0
-                    && SerializedFields.IsEngineType(property.DeclaringType))
-                {
-                    return property;
-                }
-            }
-            return null;
-        }
-
         private static object ConvertValue(Type type, JsonElement value, string path, GameObject root)
         {
             if (value.ValueKind == JsonValueKind.Null)
@@ -169,17 +145,15 @@ namespace UnityEngine
             }
             if (type == typeof(string))
             {
-                return value.ValueKind == JsonValueKind.String ? value.GetString() : value.GetRawText();
+                return value.GetString();
             }
             if (type == typeof(bool))
             {
-                return value.ValueKind == JsonValueKind.Number ? value.GetDouble() != 0 : value.GetBoolean();
+                return value.GetBoolean();
             }
             if (type.IsEnum)
             {
-                return value.ValueKind == JsonValueKind.String
-                    ? Enum.Parse(type, value.GetString(), true)
-                    : Enum.ToObject(type, value.GetInt64());
+                return Enum.Parse(type, value.GetString(), true);
             }
             if (type.IsPrimitive || type == typeof(decimal))
             {
@@ -200,12 +174,6 @@ namespace UnityEngine
             if (type == typeof(Color) && value.ValueKind == JsonValueKind.Array)
             {
                 return new Color(Number(value, 0, 0f), Number(value, 1, 0f), Number(value, 2, 0f), Number(value, 3, 1f));
-            }
-            if (type == typeof(Quaternion) && value.ValueKind == JsonValueKind.Array)
-            {
-                return value.GetArrayLength() == 4
-                    ? new Quaternion(Number(value, 0, 0f), Number(value, 1, 0f), Number(value, 2, 0f), Number(value, 3, 1f))
-                    : Quaternion.Euler(Number(value, 0, 0f), Number(value, 1, 0f), Number(value, 2, 0f));
             }
             if (typeof(Object).IsAssignableFrom(type))
             {
@@ -246,7 +214,7 @@ namespace UnityEngine
             return index < array.GetArrayLength() ? array[index].GetSingle() : fallback;
         }
 
-        // "@Resources/a/b" or an asset name = another asset; otherwise a path inside this file ("" = the root).
+        // "@Resources/a/b" or an asset name, else a path in this file ("" = root).
         private static Object ResolveReference(Type type, string reference, string path, GameObject root)
         {
             Object asset;

@@ -6,12 +6,11 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    // Loads the plain asset files under Application.dataPath/Resources:
-    // <path>.json = prefab template or ScriptableObject, <path>.txt/.bytes = TextAsset, no file = art placeholder.
+    // .json = prefab or ScriptableObject, .txt/.bytes = TextAsset, else a placeholder.
     public class Resources
     {
         private const int kPlaceholderSize = 32;
-        private static readonly string[] s_TextExtensions = { ".txt", ".bytes", ".csv", ".xml" };
+        private static readonly string[] s_TextExtensions = { ".txt", ".bytes" };
         private static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
         private static readonly HashSet<string> s_Loading = new HashSet<string>();
 
@@ -57,7 +56,7 @@ namespace UnityEngine
             get { return Application.dataPath + "/Resources"; }
         }
 
-        // A bare asset name (no folders): the file of that name anywhere under Resources, else an art placeholder.
+        // The file of that name anywhere under Resources.
         internal static Object LoadByName(string assetName, Type type)
         {
             string root = ResourcesRoot;
@@ -130,7 +129,6 @@ namespace UnityEngine
             }
         }
 
-        // The asset as the caller asked for it: a component type asked of a prefab gives that component of its root.
         private static Object Fit(Object asset, Type type)
         {
             if ((object)asset == null || type.IsInstanceOfType(asset))
@@ -163,15 +161,15 @@ namespace UnityEngine
             Object placeholder;
             if (type == typeof(AudioClip))
             {
-                placeholder = (Object)Activator.CreateInstance(typeof(AudioClip), true);
+                placeholder = new AudioClip();
+            }
+            else if (type == typeof(Texture2D))
+            {
+                placeholder = new Texture2D(kPlaceholderSize, kPlaceholderSize, TextureFormat.ARGB32, false);
             }
             else
             {
-                Texture2D texture = new Texture2D(kPlaceholderSize, kPlaceholderSize, TextureFormat.ARGB32, false);
-                texture.name = assetName;
-                placeholder = type == typeof(Texture2D)
-                    ? (Object)texture
-                    : Sprite.Create(texture, new Rect(0f, 0f, kPlaceholderSize, kPlaceholderSize), new Vector2(0.5f, 0.5f));
+                placeholder = new Sprite();
             }
             placeholder.name = assetName;
             return placeholder;

@@ -5,19 +5,7 @@ namespace UnityEngine
 {
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            return (T)CreateInstance(typeof(T));
-        }
-
-        public static ScriptableObject CreateInstance(Type type)
-        {
-            ScriptableObject instance = CreateSilently(type);
-            instance.SendCreated();
-            return instance;
-        }
-
-        // Created without messages, for the loader and Instantiate which set fields first.
+        // No messages yet: the fields are set first.
         internal static ScriptableObject CreateSilently(Type type)
         {
             if (type == null || !typeof(ScriptableObject).IsAssignableFrom(type) || type.IsAbstract)

@@ -12,20 +12,19 @@ namespace UnityEngine
         private const BindingFlags kDeclared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         private static readonly Dictionary<Type, FieldInfo[]> s_Copyable = new Dictionary<Type, FieldInfo[]>();
 
-        // Types declared by the engine itself: all their fields are state that a copy keeps.
         public static bool IsEngineType(Type type)
         {
             return type.Assembly == typeof(Object).Assembly;
         }
 
-        // The engine's own bookkeeping classes: their fields (ids, owner links, life-cycle flags) are never copied or set.
+        // Their fields are never copied or set.
         public static bool IsBookkeepingBase(Type type)
         {
             return type == typeof(object) || type == typeof(ValueType) || type == typeof(Object) || type == typeof(Component)
                 || type == typeof(Behaviour) || type == typeof(MonoBehaviour) || type == typeof(ScriptableObject);
         }
 
-        // Fields that Instantiate copies: every field of engine types (delegates aside), serialized fields of the others.
+        // Every field of engine types (delegates aside), serialized fields of the others.
         public static FieldInfo[] Copyable(Type type)
         {
             FieldInfo[] fields;
@@ -50,7 +49,6 @@ namespace UnityEngine
             return fields;
         }
 
-        // A field that the prefab file may set: public or [SerializeField] (any field of an engine type).
         public static FieldInfo FindSettable(Type type, string name)
         {
             for (Type t = type; t != null && !IsBookkeepingBase(t); t = t.BaseType)
@@ -105,7 +103,7 @@ namespace UnityEngine
             return type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>);
         }
 
-        // An instance with its constructor run when it has a parameterless one, else a blank one.
+        // Blank when there is no parameterless constructor.
         public static object CreateInstance(Type type)
         {
             if (type.IsValueType || type.GetConstructor(kDeclared & ~BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null) != null)

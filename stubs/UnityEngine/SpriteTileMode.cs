@@ -3,7 +3,6 @@ namespace UnityEngine
 {
     public enum SpriteTileMode
     {
-        Continuous = 0,
         Adaptive = 1
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine's Time (engine stand-in, not the real engine).
 namespace UnityEngine
 {
-    // Advanced only by Engine.RunFrame.
     public class Time
     {
         private static float s_TimeScale = 1f;
@@ -11,8 +10,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
 
         public static float time { get; private set; }
-
-        public static float unscaledTime { get; private set; }
 
         public static float timeSinceLevelLoad { get; private set; }
 
@@ -32,7 +29,6 @@ namespace UnityEngine
             deltaTime = unscaledDelta * s_TimeScale;
             time += deltaTime;
             timeSinceLevelLoad += deltaTime;
-            unscaledTime += unscaledDelta;
             realtimeSinceStartup += unscaledDelta;
             frameCount++;
         }
@@ -43,7 +39,6 @@ namespace UnityEngine
             deltaTime = 0f;
             unscaledDeltaTime = 0f;
             time = 0f;
-            unscaledTime = 0f;
             timeSinceLevelLoad = 0f;
             realtimeSinceStartup = 0f;
             frameCount = 0;

@@ -1,12 +1,10 @@
 // Stand-in for UnityEngine's Transform (engine stand-in, not the real engine).
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    // World position = parent's world position + parent's world scale x local position.
-    // Rotation is kept and read back (composed with the parents'), but it does not move children.
-    public class Transform : Component, IEnumerable
+    // Rotation does not move children.
+    public class Transform : Component
     {
         private Transform m_Parent;
         private readonly List<Transform> m_Children = new List<Transform>();
@@ -21,7 +19,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return m_Parent; }
-            set { SetParent(value, true); }
         }
 
         public int childCount
@@ -32,11 +29,6 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             return m_Children[index];
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return m_Children.ToArray().GetEnumerator();
         }
 
         public Vector3 localPosition
@@ -106,16 +98,8 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return m_LocalRotation.eulerAngles; }
-            set { m_LocalRotation = Quaternion.Euler(value); }
-        }
-
-        // Space.Self, as Unity's default.
         public void Rotate(Vector3 eulers)
         {
             m_LocalRotation = m_LocalRotation * Quaternion.Euler(eulers);
@@ -170,7 +154,7 @@ namespace UnityEngine
             }
         }
 
-        // Raw attach for building copies and templates (no life-cycle, local values kept).
+        // No messages, local values kept.
         internal void AttachTo(Transform parent)
         {
             DetachFromParent();
@@ -216,32 +200,6 @@ namespace UnityEngine
         public Transform FindChild(string path)
         {
             return Find(path);
-        }
-
-        public int GetSiblingIndex()
-        {
-            return (object)m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this);
-        }
-
-        public void SetSiblingIndex(int index)
-        {
-            if ((object)m_Parent == null)
-            {
-                return;
-            }
-            List<Transform> siblings = m_Parent.m_Children;
-            siblings.Remove(this);
-            siblings.Insert(System.Math.Max(0, System.Math.Min(index, siblings.Count)), this);
-        }
-
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
         }
 
         private static float Divide(float value, float by)

@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine's WaitForSeconds (engine stand-in, not the real engine).
 namespace UnityEngine
 {
-    // Waits in scaled time (Time.time).
+    // Scaled time.
     public sealed class WaitForSeconds : YieldInstruction
     {
         internal readonly float m_Seconds;

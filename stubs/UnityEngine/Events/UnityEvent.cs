@@ -6,21 +6,11 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
-        public UnityEvent()
-        {
-        }
-
         public void AddListener(UnityAction call)
         {
             AddCall(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            RemoveCall(call);
-        }
-
-        // Calls the listeners registered when Invoke starts, in order.
         public void Invoke()
         {
             Delegate[] calls = GetCallsSnapshot();

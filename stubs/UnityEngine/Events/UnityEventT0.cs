@@ -6,21 +6,11 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
-        public UnityEvent()
-        {
-        }
-
         public void AddListener(UnityAction<T0> call)
         {
             AddCall(call);
         }
 
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            RemoveCall(call);
-        }
-
-        // Calls the listeners registered when Invoke starts, in order.
         public void Invoke(T0 arg0)
         {
             Delegate[] calls = GetCallsSnapshot();

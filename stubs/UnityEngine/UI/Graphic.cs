@@ -3,11 +3,9 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    // Base of the UI drawables; nothing is drawn, the values are kept.
     public abstract class Graphic : UIBehaviour
     {
         [SerializeField] private Color m_Color = Color.white;
-        [SerializeField] private bool m_RaycastTarget = true;
 
         public virtual Color color
         {
@@ -15,13 +13,7 @@ namespace UnityEngine.UI
             set { m_Color = value; }
         }
 
-        public virtual bool raycastTarget
-        {
-            get { return m_RaycastTarget; }
-            set { m_RaycastTarget = value; }
-        }
-
-        // Sizes the graphic to its content; a plain Graphic has no content size (as in Unity).
+        // Nothing is laid out.
         public virtual void SetNativeSize()
         {
         }

@@ -3,9 +3,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    // Tracks the pointer over and pressing it, which gives its selection state. It is interactable when its own
-    // flag is set and no CanvasGroup above it (up to one that ignores its parents) turns interaction off.
-    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
+    public class Selectable : UIBehaviour
     {
         protected enum SelectionState
         {
@@ -27,23 +25,14 @@ namespace UnityEngine.UI
             get { return m_Interactable; }
             set
             {
-                if (m_Interactable == value)
-                {
-                    return;
-                }
-
                 m_Interactable = value;
-                if (!value)
-                {
-                    m_HasSelection = false;
-                }
+                m_HasSelection &= value;
             }
         }
 
         public Graphic targetGraphic
         {
             get { return m_TargetGraphic; }
-            set { m_TargetGraphic = value; }
         }
 
         protected SelectionState currentSelectionState
@@ -69,39 +58,26 @@ namespace UnityEngine.UI
                 {
                     return SelectionState.Highlighted;
                 }
-
                 return SelectionState.Normal;
             }
         }
 
         public virtual bool IsInteractable()
         {
-            return m_Interactable && GroupsAllowInteraction();
+            return m_Interactable;
         }
 
-        // A left press selects it and makes it Pressed.
         public virtual void OnPointerDown(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left)
-            {
-                return;
-            }
-
             if (IsInteractable())
             {
                 m_HasSelection = true;
             }
-
             m_IsPointerDown = true;
         }
 
         public virtual void OnPointerUp(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left)
-            {
-                return;
-            }
-
             m_IsPointerDown = false;
         }
 
@@ -115,38 +91,12 @@ namespace UnityEngine.UI
             m_IsPointerInside = false;
         }
 
-        // Disabling forgets the pointer and the selection, as in Unity.
         protected override void OnDisable()
         {
             m_IsPointerInside = false;
             m_IsPointerDown = false;
             m_HasSelection = false;
             base.OnDisable();
-        }
-
-        private bool GroupsAllowInteraction()
-        {
-            Transform current = transform;
-            while (current != null)
-            {
-                CanvasGroup group = current.GetComponent<CanvasGroup>();
-                if (group != null && group.enabled)
-                {
-                    if (!group.interactable)
-                    {
-                        return false;
-                    }
-
-                    if (group.ignoreParentGroups)
-                    {
-                        return true;
-                    }
-                }
-
-                current = current.parent;
-            }
-
-            return true;
         }
     }
 }
