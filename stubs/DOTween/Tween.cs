@@ -35,10 +35,7 @@ namespace DG.Tweening
 
         internal bool isActive { get; private set; } = true;
 
-        internal float nestedSpan
-        {
-            get { return delay + m_Duration * (loops < 0 ? 1 : loops); }
-        }
+        internal float nestedSpan { get { return delay + m_Duration * (loops < 0 ? 1 : loops); } }
 
         internal virtual bool IsTargetDestroyed()
         {

@@ -18,11 +18,7 @@ namespace UnityEngine
                 {
                     return Normalize(fromEnv);
                 }
-                if (s_RepoAssets == null)
-                {
-                    s_RepoAssets = Normalize(Path.Combine(FindRepoRoot(), "Assets"));
-                }
-                return s_RepoAssets;
+                return s_RepoAssets ?? (s_RepoAssets = Normalize(Path.Combine(FindRepoRoot(), "Assets")));
             }
         }
 

@@ -1,9 +1,6 @@
 // Stand-in for UnityEngine's Bounds (engine stand-in, not the real engine).
-using System;
-
 namespace UnityEngine
 {
-    [Serializable]
     public struct Bounds
     {
         private Vector3 m_Center;
@@ -15,19 +12,10 @@ namespace UnityEngine
             m_Extents = size * 0.5f;
         }
 
-        public Vector3 size
-        {
-            get { return m_Extents * 2f; }
-        }
+        public Vector3 size { get { return m_Extents * 2f; } }
 
-        public Vector3 min
-        {
-            get { return m_Center - m_Extents; }
-        }
+        public Vector3 min { get { return m_Center - m_Extents; } }
 
-        public Vector3 max
-        {
-            get { return m_Center + m_Extents; }
-        }
+        public Vector3 max { get { return m_Center + m_Extents; } }
     }
 }

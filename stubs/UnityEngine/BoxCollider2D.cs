@@ -3,7 +3,6 @@ using System;
 
 namespace UnityEngine
 {
-    // Axis-aligned, scaled by the object's scale.
     public class BoxCollider2D : Collider2D
     {
         [SerializeField] private Vector2 m_Size = new Vector2(1f, 1f);

@@ -9,19 +9,14 @@ namespace UnityEngine
         [SerializeField] private float m_OrthographicSize = 5f;
         [SerializeField] private float m_FieldOfView = 60f;
 
-        public float aspect
-        {
-            get { return Screen.height > 0 ? (float)Screen.width / Screen.height : 1f; }
-        }
+        public float aspect { get { return (float)Screen.width / Screen.height; } }
 
-        // z: the distance in front of the camera.
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
             float halfHeight = HalfHeightAt(position.z);
-            float halfWidth = halfHeight * aspect;
-            float u = Screen.width > 0 ? position.x / Screen.width * 2f - 1f : 0f;
-            float v = Screen.height > 0 ? position.y / Screen.height * 2f - 1f : 0f;
-            Vector3 local = new Vector3(u * halfWidth, v * halfHeight, position.z);
+            float u = position.x / Screen.width * 2f - 1f;
+            float v = position.y / Screen.height * 2f - 1f;
+            Vector3 local = new Vector3(u * (halfHeight * aspect), v * halfHeight, position.z);
             return transform.position + transform.rotation * local;
         }
 

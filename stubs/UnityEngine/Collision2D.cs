@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine's Collision2D (engine stand-in, not the real engine).
 namespace UnityEngine
 {
-    // Made by the host, which raises the contacts.
     public class Collision2D
     {
         private GameObject m_GameObject;

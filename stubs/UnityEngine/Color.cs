@@ -4,7 +4,6 @@ using System.Globalization;
 
 namespace UnityEngine
 {
-    [Serializable]
     public struct Color : IEquatable<Color>
     {
         public float r;
@@ -28,8 +27,7 @@ namespace UnityEngine
 
         public static Color Lerp(Color a, Color b, float t)
         {
-            t = Mathf.Clamp01(t);
-            return LerpUnclamped(a, b, t);
+            return LerpUnclamped(a, b, Mathf.Clamp01(t));
         }
 
         public static Color LerpUnclamped(Color a, Color b, float t)

@@ -7,29 +7,13 @@ namespace UnityEngine
     {
         internal GameObject m_GameObject;
 
-        public GameObject gameObject
-        {
-            get { return m_GameObject; }
-        }
+        public GameObject gameObject { get { return m_GameObject; } }
 
-        public Transform transform
-        {
-            get { return m_GameObject.transform; }
-        }
+        public Transform transform { get { return m_GameObject.transform; } }
 
         internal override string GetName()
         {
             return (object)m_GameObject == null ? base.GetName() : m_GameObject.name;
-        }
-
-        internal override void SetName(string value)
-        {
-            if ((object)m_GameObject == null)
-            {
-                base.SetName(value);
-                return;
-            }
-            m_GameObject.name = value;
         }
 
         public T GetComponent<T>()

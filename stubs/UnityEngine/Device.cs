@@ -6,15 +6,7 @@ namespace UnityEngine
 {
     public static class Device
     {
-        private enum InputKind
-        {
-            TouchDown,
-            TouchUp,
-            Key,
-        }
-
-        private static readonly List<(InputKind kind, Vector2 position, KeyCode key)> s_Queue =
-            new List<(InputKind kind, Vector2 position, KeyCode key)>();
+        private static readonly List<Action> s_Queue = new List<Action>();
 
         public static event Action<Vector2> onTouchDown;
         public static event Action<Vector2> onTouchUp;
@@ -23,50 +15,34 @@ namespace UnityEngine
 
         public static void TouchDown(Vector2 screenPos)
         {
-            s_Queue.Add((InputKind.TouchDown, screenPos, KeyCode.None));
+            s_Queue.Add(() => Raise(onTouchDown, screenPos));
         }
 
         public static void TouchUp(Vector2 screenPos)
         {
-            s_Queue.Add((InputKind.TouchUp, screenPos, KeyCode.None));
+            s_Queue.Add(() => Raise(onTouchUp, screenPos));
         }
 
         public static void PressKey(KeyCode key)
         {
-            s_Queue.Add((InputKind.Key, new Vector2(0f, 0f), key));
+            s_Queue.Add(() => Input.PressKey(key));
         }
 
         // Start of a frame: the queued input becomes this frame's.
         internal static void Dispatch()
         {
             Input.BeginFrame();
-            var queued = s_Queue.ToArray();
+            Action[] queued = s_Queue.ToArray();
             s_Queue.Clear();
-            foreach (var item in queued)
+            foreach (Action item in queued)
             {
-                switch (item.kind)
-                {
-                    case InputKind.TouchDown:
-                        Input.TouchDown();
-                        Raise(onTouchDown, item.position);
-                        break;
-                    case InputKind.TouchUp:
-                        Raise(onTouchUp, item.position);
-                        break;
-                    default:
-                        Input.PressKey(item.key);
-                        break;
-                }
+                item();
             }
         }
 
         private static void Raise(Action<Vector2> handlers, Vector2 position)
         {
-            if (handlers == null)
-            {
-                return;
-            }
-            foreach (Action<Vector2> handler in handlers.GetInvocationList())
+            foreach (Action<Vector2> handler in handlers?.GetInvocationList() ?? new Delegate[0])
             {
                 try
                 {

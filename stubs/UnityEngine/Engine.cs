@@ -14,7 +14,7 @@ namespace UnityEngine
         {
             Device.Dispatch();
             Time.Advance(deltaTime);
-            List<MonoBehaviour> behaviours = SnapshotBehaviours();
+            List<MonoBehaviour> behaviours = Object.FindLive<MonoBehaviour>().ToList();
             foreach (MonoBehaviour behaviour in behaviours)
             {
                 if (!behaviour.m_Started && behaviour.m_IsOn && behaviour.IsLiveAndActive())
@@ -31,19 +31,10 @@ namespace UnityEngine
 
         public static void Quit()
         {
-            List<MonoBehaviour> behaviours = SnapshotBehaviours();
-            foreach (MonoBehaviour behaviour in behaviours)
-            {
-                Messages.Send(behaviour, LifeMessage.OnApplicationFocus, false);
-            }
-            foreach (MonoBehaviour behaviour in behaviours)
-            {
-                Messages.Send(behaviour, LifeMessage.OnApplicationPause, true);
-            }
-            foreach (MonoBehaviour behaviour in behaviours)
-            {
-                Messages.Send(behaviour, LifeMessage.OnApplicationQuit, null);
-            }
+            List<MonoBehaviour> behaviours = Object.FindLive<MonoBehaviour>().ToList();
+            behaviours.ForEach(b => Messages.Send(b, LifeMessage.OnApplicationFocus, false));
+            behaviours.ForEach(b => Messages.Send(b, LifeMessage.OnApplicationPause, true));
+            behaviours.ForEach(b => Messages.Send(b, LifeMessage.OnApplicationQuit, null));
         }
 
         // Tests only.
@@ -72,11 +63,6 @@ namespace UnityEngine
             PlayerPrefs.DropCache();
         }
 
-        private static List<MonoBehaviour> SnapshotBehaviours()
-        {
-            return Object.FindLive<MonoBehaviour>().ToList();
-        }
-
         private static void Send(List<MonoBehaviour> behaviours, LifeMessage message)
         {
             foreach (MonoBehaviour behaviour in behaviours)
@@ -90,12 +76,7 @@ namespace UnityEngine
 
         private static void RaiseOnFrame(float scaledDelta, float unscaledDelta)
         {
-            Action<float, float> handlers = onFrame;
-            if (handlers == null)
-            {
-                return;
-            }
-            foreach (Action<float, float> handler in handlers.GetInvocationList())
+            foreach (Action<float, float> handler in onFrame?.GetInvocationList() ?? new Delegate[0])
             {
                 try
                 {

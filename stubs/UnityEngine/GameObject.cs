@@ -23,7 +23,7 @@ namespace UnityEngine
 
         internal GameObject(string name, bool live)
         {
-            SetName(name);
+            this.name = name;
             m_Transform = new Transform();
             AttachComponent(m_Transform);
             if (live)
@@ -32,15 +32,9 @@ namespace UnityEngine
             }
         }
 
-        internal List<Component> ComponentList
-        {
-            get { return m_Components; }
-        }
+        internal List<Component> ComponentList { get { return m_Components; } }
 
-        public Transform transform
-        {
-            get { return m_Transform; }
-        }
+        public Transform transform { get { return m_Transform; } }
 
         public int layer
         {
@@ -48,10 +42,7 @@ namespace UnityEngine
             set { m_Layer = value; }
         }
 
-        public bool activeSelf
-        {
-            get { return m_ActiveSelf; }
-        }
+        public bool activeSelf { get { return m_ActiveSelf; } }
 
         public bool activeInHierarchy
         {
@@ -102,7 +93,6 @@ namespace UnityEngine
             }
         }
 
-        // Per object, a snapshot of its behaviours taken when the walk reaches it.
         private static IEnumerable<MonoBehaviour> Behaviours(List<GameObject> tree)
         {
             return tree.SelectMany(go => go.m_Components.ToArray().OfType<MonoBehaviour>());

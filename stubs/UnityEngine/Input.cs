@@ -3,31 +3,24 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    // What Device pressed this frame; a touch is Mouse0.
+    // The keys Device pressed for this frame.
     public class Input
     {
         private static readonly HashSet<KeyCode> s_KeysDown = new HashSet<KeyCode>();
-        private static bool s_MouseDown;
 
         public static bool GetKeyDown(KeyCode key)
         {
-            return key == KeyCode.Mouse0 ? s_MouseDown : s_KeysDown.Contains(key);
+            return s_KeysDown.Contains(key);
         }
 
         internal static void BeginFrame()
         {
             s_KeysDown.Clear();
-            s_MouseDown = false;
         }
 
         internal static void PressKey(KeyCode key)
         {
             s_KeysDown.Add(key);
-        }
-
-        internal static void TouchDown()
-        {
-            s_MouseDown = true;
         }
     }
 }

@@ -1,6 +1,7 @@
 // Engine stand-in's message sender: finds life-cycle methods by name as Unity's player does.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -11,7 +12,6 @@ namespace UnityEngine
         private static readonly string[] s_Names = Enum.GetNames(typeof(LifeMessage));
         private static readonly Dictionary<Type, MethodInfo[]> s_Cache = new Dictionary<Type, MethodInfo[]>();
 
-        // An exception is logged and swallowed.
         public static void Send(Object target, LifeMessage message, object argument)
         {
             MethodInfo method = Lookup(target.GetType())[(int)message];
@@ -42,14 +42,9 @@ namespace UnityEngine
             for (int i = 0; i < s_Names.Length; i++)
             {
                 bool takesBool = i == (int)LifeMessage.OnApplicationFocus || i == (int)LifeMessage.OnApplicationPause;
-                for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject); t = t.BaseType)
+                for (Type t = type; methods[i] == null && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject); t = t.BaseType)
                 {
-                    MethodInfo found = FindDeclared(t, s_Names[i], takesBool);
-                    if (found != null)
-                    {
-                        methods[i] = found;
-                        break;
-                    }
+                    methods[i] = FindDeclared(t, s_Names[i], takesBool);
                 }
             }
             s_Cache[type] = methods;
@@ -58,19 +53,8 @@ namespace UnityEngine
 
         private static MethodInfo FindDeclared(Type type, string name, bool takesBool)
         {
-            foreach (MethodInfo method in type.GetMethods(kFlags))
-            {
-                if (method.Name != name || method.IsGenericMethodDefinition)
-                {
-                    continue;
-                }
-                ParameterInfo[] parameters = method.GetParameters();
-                if (takesBool ? parameters.Length == 1 && parameters[0].ParameterType == typeof(bool) : parameters.Length == 0)
-                {
-                    return method;
-                }
-            }
-            return null;
+            return type.GetMethods(kFlags).FirstOrDefault(m => m.Name == name && !m.IsGenericMethodDefinition && (takesBool
+                ? m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(bool) : m.GetParameters().Length == 0));
         }
     }
 }

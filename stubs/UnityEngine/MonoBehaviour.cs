@@ -78,10 +78,6 @@ namespace UnityEngine
 
         public void StopAllCoroutines()
         {
-            if (m_Coroutines.Count == 0)
-            {
-                return;
-            }
             foreach (Coroutine coroutine in m_Coroutines.ToArray())
             {
                 coroutine.Stop();

@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine's Object (engine stand-in, not the real engine).
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -22,17 +21,12 @@ namespace UnityEngine
         public string name
         {
             get { return GetName(); }
-            set { SetName(value); }
+            set { m_Name = value ?? ""; }
         }
 
         internal virtual string GetName()
         {
             return m_Name;
-        }
-
-        internal virtual void SetName(string value)
-        {
-            m_Name = value ?? "";
         }
 
         internal void AssignNewInstanceId()
@@ -143,7 +137,6 @@ namespace UnityEngine
             return FindLive<T>().ToArray();
         }
 
-        // Components of active scene objects, in creation order.
         internal static IEnumerable<T> FindLive<T>()
         {
             return GameObject.s_Live.ToArray().Where(go => !go.m_Destroyed && go.activeInHierarchy)

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine.Events;
 
@@ -29,7 +30,7 @@ namespace UnityEngine
                 return CopyAsset(original, map);
             }
 
-            List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
+            var pairs = new List<(Component source, Component copy)>();
             GameObject root = CopyTree(sourceRoot, map, pairs);
             root.name = sourceRoot.name + "(Clone)";
             if (useParent && (object)parent != null)
@@ -41,13 +42,12 @@ namespace UnityEngine
                 root.transform.m_LocalPosition = sourceRoot.transform.position;
                 root.transform.m_LocalRotation = sourceRoot.transform.rotation;
             }
-            foreach (KeyValuePair<Component, Component> pair in pairs)
+            foreach (var pair in pairs)
             {
-                CopyFields(pair.Key, pair.Value, map, 0);
-                Behaviour sourceBehaviour = pair.Key as Behaviour;
-                if ((object)sourceBehaviour != null)
+                CopyFields(pair.source, pair.copy, map, 0);
+                if (pair.source is Behaviour)
                 {
-                    ((Behaviour)pair.Value).m_Enabled = sourceBehaviour.m_Enabled;
+                    ((Behaviour)pair.copy).m_Enabled = ((Behaviour)pair.source).m_Enabled;
                 }
             }
 
@@ -64,7 +64,7 @@ namespace UnityEngine
             return map[original];
         }
 
-        private static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map, List<KeyValuePair<Component, Component>> pairs)
+        private static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map, List<(Component, Component)> pairs)
         {
             GameObject copy = new GameObject(source.name, false);
             copy.SetActiveSilently(source.activeSelf);
@@ -85,7 +85,7 @@ namespace UnityEngine
                 Component made = (Component)Activator.CreateInstance(component.GetType(), true);
                 copy.AttachComponent(made);
                 map[component] = made;
-                pairs.Add(new KeyValuePair<Component, Component>(component, made));
+                pairs.Add((component, made));
             }
             for (int i = 0; i < from.childCount; i++)
             {
@@ -100,11 +100,7 @@ namespace UnityEngine
             Object copy = (Object)SerializedFields.CreateInstance(original.GetType());
             CopyFields(original, copy, map, 0);
             copy.name = original.name + "(Clone)";
-            ScriptableObject scriptable = copy as ScriptableObject;
-            if ((object)scriptable != null)
-            {
-                scriptable.SendCreated();
-            }
+            (copy as ScriptableObject)?.SendCreated();
             return copy;
         }
 
@@ -184,21 +180,9 @@ namespace UnityEngine
             FieldInfo[] refFields;
             if (!s_StructRefFields.TryGetValue(type, out refFields))
             {
-                List<FieldInfo> list = new List<FieldInfo>();
-                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                {
-                    Type fieldType = field.FieldType;
-                    if (!fieldType.IsPrimitive && !fieldType.IsEnum && fieldType != typeof(string) && fieldType != type)
-                    {
-                        list.Add(field);
-                    }
-                }
-                refFields = list.ToArray();
+                refFields = type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(f =>
+                    !f.FieldType.IsPrimitive && !f.FieldType.IsEnum && f.FieldType != typeof(string) && f.FieldType != type).ToArray();
                 s_StructRefFields[type] = refFields;
-            }
-            if (refFields.Length == 0)
-            {
-                return value;
             }
             foreach (FieldInfo field in refFields)
             {

@@ -11,23 +11,12 @@ namespace UnityEngine
         private bool m_IsPlaying;
         private float m_PlayStartTime;
 
-        public MainModule main
-        {
-            get { return new MainModule(this); }
-        }
+        public MainModule main { get { return new MainModule(this); } }
 
-        public bool isPlaying
-        {
-            get { return m_IsPlaying && (m_Loop || Time.time - m_PlayStartTime < m_Duration); }
-        }
+        public bool isPlaying { get { return m_IsPlaying && (m_Loop || Time.time - m_PlayStartTime < m_Duration); } }
 
-        public void Play(bool withChildren = true)
+        public void Play()
         {
-            if (!withChildren)
-            {
-                PlaySelf();
-                return;
-            }
             bool selfIncluded = false;
             foreach (ParticleSystem system in GetComponentsInChildren<ParticleSystem>())
             {
@@ -40,7 +29,7 @@ namespace UnityEngine
             }
         }
 
-        public void Clear(bool withChildren = true)
+        public void Clear()
         {
         }
 
@@ -70,7 +59,6 @@ namespace UnityEngine
         }
 
         // Not kept: nothing is drawn.
-        [System.Serializable]
         public struct MinMaxGradient
         {
             public static implicit operator MinMaxGradient(Color color)

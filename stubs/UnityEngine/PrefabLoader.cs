@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text.Json;
 
@@ -16,11 +17,11 @@ namespace UnityEngine
         // Fields are set once the whole tree exists.
         public static GameObject LoadPrefab(JsonElement json, string path)
         {
-            List<KeyValuePair<Component, JsonElement>> pending = new List<KeyValuePair<Component, JsonElement>>();
+            var pending = new List<(Component component, JsonElement fields)>();
             GameObject root = BuildObject(json, path, pending);
-            foreach (KeyValuePair<Component, JsonElement> item in pending)
+            foreach (var item in pending)
             {
-                SetMembers(item.Key, item.Value, path, root);
+                SetMembers(item.component, item.fields, path, root);
             }
             return root;
         }
@@ -33,8 +34,7 @@ namespace UnityEngine
                 throw Error(path, "'" + type.FullName + "' is not a ScriptableObject.");
             }
             ScriptableObject asset = ScriptableObject.CreateSilently(type);
-            int slash = path.LastIndexOf('/');
-            asset.name = slash < 0 ? path : path.Substring(slash + 1);
+            asset.name = Path.GetFileName(path);
             JsonElement fields;
             if (json.TryGetProperty("fields", out fields))
             {
@@ -44,12 +44,8 @@ namespace UnityEngine
             return asset;
         }
 
-        private static GameObject BuildObject(JsonElement node, string path, List<KeyValuePair<Component, JsonElement>> pending)
+        private static GameObject BuildObject(JsonElement node, string path, List<(Component, JsonElement)> pending)
         {
-            if (node.ValueKind != JsonValueKind.Object)
-            {
-                throw Error(path, "an object must be a JSON object, not " + node.ValueKind + ".");
-            }
             JsonElement nameElement;
             string name = node.TryGetProperty("name", out nameElement) ? nameElement.GetString() : "GameObject";
             GameObject go = new GameObject(name, false);
@@ -92,7 +88,7 @@ namespace UnityEngine
             return go;
         }
 
-        private static void AddComponent(GameObject go, JsonElement entry, string path, List<KeyValuePair<Component, JsonElement>> pending)
+        private static void AddComponent(GameObject go, JsonElement entry, string path, List<(Component, JsonElement)> pending)
         {
             Type type = FindType(entry.GetProperty("type").GetString(), path);
             if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
@@ -108,7 +104,7 @@ namespace UnityEngine
             JsonElement fields;
             if (entry.TryGetProperty("fields", out fields))
             {
-                pending.Add(new KeyValuePair<Component, JsonElement>(component, fields));
+                pending.Add((component, fields));
             }
         }
 
@@ -139,10 +135,6 @@ namespace UnityEngine
 
         private static object ConvertValue(Type type, JsonElement value, string path, GameObject root)
         {
-            if (value.ValueKind == JsonValueKind.Null)
-            {
-                return type.IsValueType ? Activator.CreateInstance(type) : null;
-            }
             if (type == typeof(string))
             {
                 return value.GetString();
@@ -270,20 +262,16 @@ namespace UnityEngine
         private static Type FindType(string fullName, string path)
         {
             Type type;
-            if (fullName != null && s_Types.TryGetValue(fullName, out type))
+            if (!s_Types.TryGetValue(fullName, out type))
             {
-                return type;
-            }
-            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                type = fullName == null ? null : assembly.GetType(fullName, false);
-                if (type != null)
+                type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(fullName, false)).FirstOrDefault(t => t != null);
+                if (type == null)
                 {
-                    s_Types[fullName] = type;
-                    return type;
+                    throw Error(path, "no type named '" + fullName + "' in the loaded assemblies.");
                 }
+                s_Types[fullName] = type;
             }
-            throw Error(path, "no type named '" + fullName + "' in the loaded assemblies.");
+            return type;
         }
 
         private static InvalidDataException Error(string path, string message)

@@ -4,15 +4,11 @@ using System;
 namespace UnityEngine
 {
     // About the z axis only (a 2D game).
-    [Serializable]
     public struct Quaternion
     {
         private float m_Z;
 
-        public static Quaternion identity
-        {
-            get { return new Quaternion(); }
-        }
+        public static Quaternion identity { get { return new Quaternion(); } }
 
         public Vector3 eulerAngles
         {

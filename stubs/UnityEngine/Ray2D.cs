@@ -12,14 +12,8 @@ namespace UnityEngine
             m_Direction = direction.normalized;
         }
 
-        public Vector2 origin
-        {
-            get { return m_Origin; }
-        }
+        public Vector2 origin { get { return m_Origin; } }
 
-        public Vector2 direction
-        {
-            get { return m_Direction; }
-        }
+        public Vector2 direction { get { return m_Direction; } }
     }
 }

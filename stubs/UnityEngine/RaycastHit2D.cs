@@ -14,19 +14,10 @@ namespace UnityEngine
             m_Normal = normal;
         }
 
-        public Collider2D collider
-        {
-            get { return m_Collider; }
-        }
+        public Collider2D collider { get { return m_Collider; } }
 
-        public Vector2 point
-        {
-            get { return m_Point; }
-        }
+        public Vector2 point { get { return m_Point; } }
 
-        public Vector2 normal
-        {
-            get { return m_Normal; }
-        }
+        public Vector2 normal { get { return m_Normal; } }
     }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
         private const int kPlaceholderSize = 32;
         private static readonly string[] s_TextExtensions = { ".txt", ".bytes" };
         private static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
-        private static readonly HashSet<string> s_Loading = new HashSet<string>();
 
         public static Object Load(string path)
         {
@@ -51,12 +50,8 @@ namespace UnityEngine
             return Fit(asset, type);
         }
 
-        private static string ResourcesRoot
-        {
-            get { return Application.dataPath + "/Resources"; }
-        }
+        private static string ResourcesRoot { get { return Application.dataPath + "/Resources"; } }
 
-        // The file of that name anywhere under Resources.
         internal static Object LoadByName(string assetName, Type type)
         {
             string root = ResourcesRoot;
@@ -77,29 +72,16 @@ namespace UnityEngine
         internal static void ClearCache()
         {
             s_Cache.Clear();
-            s_Loading.Clear();
         }
 
         private static Object Cached(string key, Func<Object> load)
         {
             Object asset;
-            if (s_Cache.TryGetValue(key, out asset))
-            {
-                return asset;
-            }
-            if (!s_Loading.Add(key))
-            {
-                throw new InvalidOperationException("Resources: '" + key + "' refers to itself while loading.");
-            }
-            try
+            if (!s_Cache.TryGetValue(key, out asset))
             {
                 asset = load();
+                s_Cache[key] = asset;
             }
-            finally
-            {
-                s_Loading.Remove(key);
-            }
-            s_Cache[key] = asset;
             return asset;
         }
 

@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine's Rigidbody2D (engine stand-in, not the real engine).
 namespace UnityEngine
 {
-    // Not simulated.
     public class Rigidbody2D : Component
     {
         [SerializeField] private RigidbodyType2D m_BodyType = RigidbodyType2D.Dynamic;

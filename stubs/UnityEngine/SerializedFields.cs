@@ -1,6 +1,7 @@
 // Engine stand-in's rules for which fields Unity would serialize (used by Instantiate and the prefab loader).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine.Events;
@@ -28,24 +29,17 @@ namespace UnityEngine
         public static FieldInfo[] Copyable(Type type)
         {
             FieldInfo[] fields;
-            if (s_Copyable.TryGetValue(type, out fields))
+            if (!s_Copyable.TryGetValue(type, out fields))
             {
-                return fields;
-            }
-            List<FieldInfo> list = new List<FieldInfo>();
-            for (Type t = type; t != null && !IsBookkeepingBase(t); t = t.BaseType)
-            {
-                bool engine = IsEngineType(t);
-                foreach (FieldInfo field in t.GetFields(kDeclared))
+                List<FieldInfo> list = new List<FieldInfo>();
+                for (Type t = type; t != null && !IsBookkeepingBase(t); t = t.BaseType)
                 {
-                    if (engine ? !typeof(Delegate).IsAssignableFrom(field.FieldType) : IsSerialized(field))
-                    {
-                        list.Add(field);
-                    }
+                    bool engine = IsEngineType(t);
+                    list.AddRange(t.GetFields(kDeclared).Where(f => engine ? !typeof(Delegate).IsAssignableFrom(f.FieldType) : IsSerialized(f)));
                 }
+                fields = list.ToArray();
+                s_Copyable[type] = fields;
             }
-            fields = list.ToArray();
-            s_Copyable[type] = fields;
             return fields;
         }
 
@@ -71,31 +65,12 @@ namespace UnityEngine
 
         public static bool IsSerializableType(Type type)
         {
-            if (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal))
-            {
-                return true;
-            }
-            if (typeof(Object).IsAssignableFrom(type) || typeof(UnityEventBase).IsAssignableFrom(type))
-            {
-                return true;
-            }
-            if (typeof(Delegate).IsAssignableFrom(type) || type.IsInterface || type.IsPointer)
-            {
-                return false;
-            }
-            if (type.IsArray)
-            {
-                return type.GetArrayRank() == 1 && IsSerializableType(type.GetElementType());
-            }
-            if (IsList(type))
-            {
-                return IsSerializableType(type.GetGenericArguments()[0]);
-            }
-            if (type.IsValueType)
-            {
-                return true;
-            }
-            return !type.IsAbstract && (type.Attributes & TypeAttributes.Serializable) != 0;
+            return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)
+                || typeof(Object).IsAssignableFrom(type) || typeof(UnityEventBase).IsAssignableFrom(type)
+                || (!typeof(Delegate).IsAssignableFrom(type) && !type.IsInterface && !type.IsPointer
+                    && (type.IsArray ? type.GetArrayRank() == 1 && IsSerializableType(type.GetElementType())
+                        : IsList(type) ? IsSerializableType(type.GetGenericArguments()[0])
+                        : type.IsValueType || (!type.IsAbstract && (type.Attributes & TypeAttributes.Serializable) != 0)));
         }
 
         public static bool IsList(Type type)

@@ -10,9 +10,6 @@ namespace UnityEngine
             m_Bytes = bytes;
         }
 
-        public byte[] bytes
-        {
-            get { return m_Bytes; }
-        }
+        public byte[] bytes { get { return m_Bytes; } }
     }
 }

@@ -16,15 +16,9 @@ namespace UnityEngine
         {
         }
 
-        public Transform parent
-        {
-            get { return m_Parent; }
-        }
+        public Transform parent { get { return m_Parent; } }
 
-        public int childCount
-        {
-            get { return m_Children.Count; }
-        }
+        public int childCount { get { return m_Children.Count; } }
 
         public Transform GetChild(int index)
         {
@@ -39,17 +33,7 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get
-            {
-                if ((object)m_Parent == null)
-                {
-                    return m_LocalPosition;
-                }
-                Vector3 scale = m_Parent.lossyScale;
-                Vector3 origin = m_Parent.position;
-                return new Vector3(origin.x + scale.x * m_LocalPosition.x, origin.y + scale.y * m_LocalPosition.y,
-                    origin.z + scale.z * m_LocalPosition.z);
-            }
+            get { return (object)m_Parent == null ? m_LocalPosition : m_Parent.TransformPoint(m_LocalPosition); }
             set
             {
                 if ((object)m_Parent == null)
@@ -95,10 +79,7 @@ namespace UnityEngine
             set { m_LocalRotation = (object)m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-        }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
         public void Rotate(Vector3 eulers)
         {
@@ -134,12 +115,7 @@ namespace UnityEngine
             Vector3 worldPosition = position;
             Quaternion worldRotation = rotation;
             Vector3 worldScale = lossyScale;
-            DetachFromParent();
-            m_Parent = parent;
-            if ((object)parent != null)
-            {
-                parent.m_Children.Add(this);
-            }
+            AttachTo(parent);
             if (worldPositionStays)
             {
                 position = worldPosition;
@@ -154,7 +130,6 @@ namespace UnityEngine
             }
         }
 
-        // No messages, local values kept.
         internal void AttachTo(Transform parent)
         {
             DetachFromParent();
@@ -179,20 +154,11 @@ namespace UnityEngine
             Transform current = this;
             foreach (string part in path.Split('/'))
             {
-                Transform next = null;
-                foreach (Transform child in current.m_Children)
-                {
-                    if (child.name == part)
-                    {
-                        next = child;
-                        break;
-                    }
-                }
-                if ((object)next == null)
+                current = current.m_Children.Find(child => child.name == part);
+                if ((object)current == null)
                 {
                     return null;
                 }
-                current = next;
             }
             return current;
         }

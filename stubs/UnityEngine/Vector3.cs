@@ -4,7 +4,6 @@ using System.Globalization;
 
 namespace UnityEngine
 {
-    [Serializable]
     public struct Vector3 : IEquatable<Vector3>
     {
         public const float kEpsilon = 1E-05f;
@@ -24,25 +23,17 @@ namespace UnityEngine
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
         public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
 
-        public float magnitude
-        {
-            get { return (float)Math.Sqrt(x * x + y * y + z * z); }
-        }
+        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
-        public float sqrMagnitude
-        {
-            get { return x * x + y * y + z * z; }
-        }
+        public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 
         public Vector3 normalized
         {
-            get { return Normalize(this); }
-        }
-
-        public static Vector3 Normalize(Vector3 value)
-        {
-            float length = value.magnitude;
-            return length > kEpsilon ? value / length : zero;
+            get
+            {
+                float length = magnitude;
+                return length > kEpsilon ? this / length : zero;
+            }
         }
 
         public static Vector3 operator +(Vector3 a, Vector3 b)
@@ -87,14 +78,7 @@ namespace UnityEngine
 
         public override string ToString()
         {
-            return ToString("F2");
-        }
-
-        public string ToString(string format)
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0}, {1}, {2})",
-                x.ToString(format, CultureInfo.InvariantCulture), y.ToString(format, CultureInfo.InvariantCulture),
-                z.ToString(format, CultureInfo.InvariantCulture));
+            return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
         }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine's WaitForSeconds (engine stand-in, not the real engine).
 namespace UnityEngine
 {
-    // Scaled time.
     public sealed class WaitForSeconds : YieldInstruction
     {
         internal readonly float m_Seconds;

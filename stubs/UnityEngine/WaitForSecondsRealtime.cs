@@ -14,10 +14,7 @@ namespace UnityEngine
             m_Seconds = time;
         }
 
-        public object Current
-        {
-            get { return null; }
-        }
+        public object Current { get { return null; } }
 
         public bool MoveNext()
         {

@@ -1,9 +1,6 @@
 // Stand-in for UnityEngine.Events' UnityEvent (engine stand-in, not the real engine).
-using System;
-
 namespace UnityEngine.Events
 {
-    [Serializable]
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call)
@@ -13,10 +10,9 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
-            Delegate[] calls = GetCallsSnapshot();
-            for (int i = 0; i < calls.Length; i++)
+            foreach (UnityAction call in GetCallsSnapshot())
             {
-                ((UnityAction)calls[i])();
+                call();
             }
         }
     }

@@ -1,9 +1,6 @@
 // Stand-in for UnityEngine.Events' UnityEvent<T0> (engine stand-in, not the real engine).
-using System;
-
 namespace UnityEngine.Events
 {
-    [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call)
@@ -13,10 +10,9 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
-            Delegate[] calls = GetCallsSnapshot();
-            for (int i = 0; i < calls.Length; i++)
+            foreach (UnityAction<T0> call in GetCallsSnapshot())
             {
-                ((UnityAction<T0>)calls[i])(arg0);
+                call(arg0);
             }
         }
     }

@@ -1,12 +1,10 @@
 // Stand-in for UnityEngine.UI's InputField (engine stand-in, not the real engine).
-using System;
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
 {
     public class InputField : Selectable
     {
-        [Serializable]
         public class SubmitEvent : UnityEvent<string>
         {
         }
@@ -14,10 +12,7 @@ namespace UnityEngine.UI
         [SerializeField] private string m_Text = string.Empty;
         [SerializeField] private SubmitEvent m_OnEndEdit = new SubmitEvent();
 
-        public SubmitEvent onEndEdit
-        {
-            get { return m_OnEndEdit; }
-        }
+        public SubmitEvent onEndEdit { get { return m_OnEndEdit; } }
 
         public string text
         {

@@ -30,35 +30,14 @@ namespace UnityEngine.UI
             }
         }
 
-        public Graphic targetGraphic
-        {
-            get { return m_TargetGraphic; }
-        }
+        public Graphic targetGraphic { get { return m_TargetGraphic; } }
 
         protected SelectionState currentSelectionState
         {
             get
             {
-                if (!IsInteractable())
-                {
-                    return SelectionState.Disabled;
-                }
-
-                if (m_IsPointerDown)
-                {
-                    return SelectionState.Pressed;
-                }
-
-                if (m_HasSelection)
-                {
-                    return SelectionState.Selected;
-                }
-
-                if (m_IsPointerInside)
-                {
-                    return SelectionState.Highlighted;
-                }
-                return SelectionState.Normal;
+                return !IsInteractable() ? SelectionState.Disabled : m_IsPointerDown ? SelectionState.Pressed
+                    : m_HasSelection ? SelectionState.Selected : m_IsPointerInside ? SelectionState.Highlighted : SelectionState.Normal;
             }
         }
 

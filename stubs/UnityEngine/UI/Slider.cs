@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.UI's Slider (engine stand-in, not the real engine).
-using System;
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -7,7 +6,6 @@ namespace UnityEngine.UI
     // From 0 to 1; a drag is not turned into a value.
     public class Slider : Selectable
     {
-        [Serializable]
         public class SliderEvent : UnityEvent<float>
         {
         }
@@ -15,10 +13,7 @@ namespace UnityEngine.UI
         [SerializeField] private float m_Value;
         [SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public SliderEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-        }
+        public SliderEvent onValueChanged { get { return m_OnValueChanged; } }
 
         public virtual float value
         {

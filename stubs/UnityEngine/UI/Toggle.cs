@@ -1,12 +1,10 @@
 // Stand-in for UnityEngine.UI's Toggle (engine stand-in, not the real engine).
-using System;
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
 {
     public class Toggle : Selectable
     {
-        [Serializable]
         public class ToggleEvent : UnityEvent<bool>
         {
         }
@@ -14,10 +12,7 @@ namespace UnityEngine.UI
         [SerializeField] private bool m_IsOn;
         [SerializeField] private ToggleEvent m_OnValueChanged = new ToggleEvent();
 
-        public ToggleEvent onValueChanged
-        {
-            get { return m_OnValueChanged; }
-        }
+        public ToggleEvent onValueChanged { get { return m_OnValueChanged; } }
 
         public bool isOn
         {
