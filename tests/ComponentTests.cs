@@ -5,6 +5,7 @@ using SydaTia.Game;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static SydaTia.Tests.LevelDriver;
 using Object = UnityEngine.Object;
 
 namespace SydaTia.Tests
@@ -68,17 +69,6 @@ namespace SydaTia.Tests
             return go;
         }
 
-        private static void StartLevel(GameRunner game, int id)
-        {
-            foreach (LevelCell cell in game.Panel<HomePanel>(UIID.HomePanel).GetComponentsInChildren<LevelCell>())
-            {
-                if (cell.ShowLevel == id)
-                {
-                    game.Click(cell.GetComponent<Button>());
-                }
-            }
-            game.RunUntil(() => LevelControl.S.levelInnerStateID == LevelControl.LevelInnerStateID.Controlling);
-        }
 
         [Fact]
         public void PixelArtMakesABlockyCopyOfAReadableTexture()

@@ -4,6 +4,7 @@ using SydaTia.Game;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static SydaTia.Tests.LevelDriver;
 
 namespace SydaTia.Tests
 {
@@ -13,26 +14,10 @@ namespace SydaTia.Tests
     /// </summary>
     public class LevelEndTests
     {
-        private static readonly Vector2 AIM = new Vector2(600, 700);
-
-        private static LevelControl level
-        {
-            get { return LevelControl.S; }
-        }
 
         private static int Diamonds
         {
             get { return PlayerInfoMgr.GetDiamondCount(); }
-        }
-
-        private static List<Ball> Balls()
-        {
-            return GameRunner.Field<List<Ball>>(level.ballControl, "m_AllBallList");
-        }
-
-        private static List<BlockInfo> Blocks()
-        {
-            return level.blockControl.blockInfoHandler.blockInfoList;
         }
 
         private static bool Active(object owner, string field)
@@ -43,11 +28,6 @@ namespace SydaTia.Tests
         private static string Label(object owner, string field)
         {
             return GameRunner.Field<Text>(owner, field).text;
-        }
-
-        private static void WaitAiming(GameRunner game)
-        {
-            game.RunUntil(() => level.levelInnerStateID == LevelControl.LevelInnerStateID.Controlling);
         }
 
         /// <summary>A first run opens the daily sign panel over Home: a person takes the day's reward first.</summary>
@@ -63,14 +43,7 @@ namespace SydaTia.Tests
         private static void StartLevel(GameRunner game, int id)
         {
             Sign(game);
-            foreach (LevelCell cell in game.Panel<HomePanel>(UIID.HomePanel).GetComponentsInChildren<LevelCell>())
-            {
-                if (cell.ShowLevel == id)
-                {
-                    game.Click(cell.GetComponent<Button>());
-                }
-            }
-            WaitAiming(game);
+            LevelDriver.StartLevel(game, id);
         }
 
         private static void StartEndless(GameRunner game)
@@ -78,19 +51,6 @@ namespace SydaTia.Tests
             Sign(game);
             game.Click(game.Panel<HomePanel>(UIID.HomePanel), "m_EndlessButton");
             WaitAiming(game);
-        }
-
-        private static void Shoot(GameRunner game)
-        {
-            Device.TouchDown(AIM);
-            game.Frames(1);
-            Device.TouchUp(AIM);
-            game.Frames(1);
-        }
-
-        private static void Hit(BlockInfo info)
-        {
-            GameRunner.Contact(info.GetBindBlock(), Balls()[0].gameObject);
         }
 
         /// <summary>Rounds ended at once until the blocks reach the bottom and the revive panel opens.</summary>

@@ -7,6 +7,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static SydaTia.Tests.LevelDriver;
 
 namespace SydaTia.Tests
 {
@@ -15,58 +16,10 @@ namespace SydaTia.Tests
     /// </summary>
     public class LevelPlayTests
     {
-        // A touch up and to the right of the balls: the aim line meets the right wall, then the top wall.
-        private static readonly Vector2 AIM = new Vector2(600, 700);
-
-        private static LevelControl level
-        {
-            get { return LevelControl.S; }
-        }
-
-        private static List<Ball> Balls()
-        {
-            return GameRunner.Field<List<Ball>>(level.ballControl, "m_AllBallList");
-        }
-
-        private static List<BlockInfo> Blocks()
-        {
-            return level.blockControl.blockInfoHandler.blockInfoList;
-        }
 
         private static BlockInfo BlockAt(int x, int y)
         {
             return Blocks().Find(info => info.GetBlockIndexX() == x && info.GetBlockIndexY() == y);
-        }
-
-        private static Button LevelButton(GameRunner game, int id)
-        {
-            foreach (LevelCell cell in game.Panel<HomePanel>(UIID.HomePanel).GetComponentsInChildren<LevelCell>())
-            {
-                if (cell.ShowLevel == id)
-                {
-                    return cell.GetComponent<Button>();
-                }
-            }
-            return null;
-        }
-
-        private static void WaitAiming(GameRunner game)
-        {
-            game.RunUntil(() => level.levelInnerStateID == LevelControl.LevelInnerStateID.Controlling);
-        }
-
-        private static void StartLevel(GameRunner game, int id)
-        {
-            game.Click(LevelButton(game, id));
-            WaitAiming(game);
-        }
-
-        private static void Shoot(GameRunner game)
-        {
-            Device.TouchDown(AIM);
-            game.Frames(1);
-            Device.TouchUp(AIM);
-            game.Frames(1);
         }
 
         // What the physics engine would do: the flying balls come down and touch the bottom edge.
@@ -84,11 +37,6 @@ namespace SydaTia.Tests
         private static int[] Counts(params BlockInfo[] infos)
         {
             return System.Array.ConvertAll(infos, info => info == null ? 0 : info.GetBlockCount());
-        }
-
-        private static void Hit(BlockInfo info)
-        {
-            GameRunner.Contact(info.GetBindBlock(), Balls()[0].gameObject);
         }
 
         [Fact]

@@ -22,7 +22,6 @@ namespace Ixberex
         // File name (no extension) -> path under Assets/Resources (no extension).
         private Dictionary<string, string> m_NameMap;
         // Lower-case path -> path, for paths written with another case than the folders have.
-        private Dictionary<string, string> m_LowerPathMap;
         private string m_IndexedRoot;
 
         public void InitResMgr()
@@ -120,17 +119,7 @@ namespace Ixberex
                 return m_NameMap.TryGetValue(path, out found) ? found : null;
             }
 
-            if (FileExists(path))
-            {
-                return path;
-            }
-
-            if (m_LowerPathMap.TryGetValue(path.ToLowerInvariant(), out found))
-            {
-                Log.w("ResMgr: " + name + " found as " + found);
-                return found;
-            }
-            return null;
+            return FileExists(path) ? path : null;
         }
 
         private static string StripResourcesPrefix(string name)
@@ -174,7 +163,6 @@ namespace Ixberex
 
             m_IndexedRoot = root;
             m_NameMap = new Dictionary<string, string>(StringComparer.Ordinal);
-            m_LowerPathMap = new Dictionary<string, string>(StringComparer.Ordinal);
             m_ResMap.Clear();
 
             if (!Directory.Exists(root))
@@ -208,12 +196,6 @@ namespace Ixberex
                 else
                 {
                     m_NameMap.Add(fileName, relative);
-                }
-
-                string lower = relative.ToLowerInvariant();
-                if (!m_LowerPathMap.ContainsKey(lower))
-                {
-                    m_LowerPathMap.Add(lower, relative);
                 }
             }
         }
