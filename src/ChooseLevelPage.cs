@@ -54,6 +54,10 @@ namespace SydaTia.Game
                     int level = cell.ShowLevel;
                     StartLevel(level);
                 }
+                else
+                {
+                    UIMgr.S.OpenPanel(UIID.UnLockLevelPanel);
+                }
             });
         }
 

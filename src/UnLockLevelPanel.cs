@@ -64,6 +64,7 @@ namespace SydaTia.Game
         {
             GameMgr.S.databaseModule.maxLevel.value++;
             GameMgr.S.databaseModule.FlushData();
+            TSingleton<EventSystem>.S.Send(EventID.OnHomeLevelRefesh);
         }
 
         private void OnShowADUnlockLevl(bool isShowSuccess, bool isRewardSuccess, string rewardID)

@@ -316,13 +316,12 @@ namespace SydaTia.Tests
         }
 
         [Fact]
-        public void UnlockLevel_TooFewDiamondsOpensTheShop_100DiamondsOrAnAdRaiseTheMaxLevel()
+        public void UnlockLevel_ALockedLevelOpensIt_TooFewDiamondsOpenTheShop_AnAdOr100DiamondsUnlockAndRedrawTheList()
         {
             using (var game = new GameRunner())
             {
                 int maxLevel = GameMgr.S.databaseModule.maxLevel.value;
-                UIMgr.S.OpenPanel(UIID.UnLockLevelPanel);
-                game.Frames(1);
+                game.Click(LevelDriver.LevelButton(game, maxLevel + 1));
                 UnLockLevelPanel panel = game.Panel<UnLockLevelPanel>(UIID.UnLockLevelPanel);
                 Assert.Equal("100", GameRunner.Field<Text>(panel, "m_DiamondText").text);
 
@@ -333,17 +332,19 @@ namespace SydaTia.Tests
                 Assert.Equal(maxLevel, GameMgr.S.databaseModule.maxLevel.value);
                 game.Click(shop, "m_CloseButton");
 
-                PlayerInfoMgr.AddDiamondCount(50);
-                game.Click(panel, "m_BuyButton");
-                Assert.Equal(0, Diamonds);
+                game.Click(panel, "m_FreeButton");
                 Assert.Equal(maxLevel + 1, GameMgr.S.databaseModule.maxLevel.value);
                 Assert.Null(game.Panel<UnLockLevelPanel>(UIID.UnLockLevelPanel));
+                Assert.False(LevelDriver.LevelButton(game, maxLevel + 1).GetComponent<LevelCell>().IsLocked);
 
-                UIMgr.S.OpenPanel(UIID.UnLockLevelPanel);
-                game.Frames(1);
-                game.Click(game.Panel<UnLockLevelPanel>(UIID.UnLockLevelPanel), "m_FreeButton");
+                game.Click(LevelDriver.LevelButton(game, maxLevel + 2));
+                PlayerInfoMgr.AddDiamondCount(50);
+                game.Click(game.Panel<UnLockLevelPanel>(UIID.UnLockLevelPanel), "m_BuyButton");
+                Assert.Equal(0, Diamonds);
                 Assert.Equal(maxLevel + 2, GameMgr.S.databaseModule.maxLevel.value);
                 Assert.Null(game.Panel<UnLockLevelPanel>(UIID.UnLockLevelPanel));
+                LevelDriver.StartLevel(game, maxLevel + 2);
+                Assert.Equal(maxLevel + 2, LevelDriver.level.currentLevelID);
             }
         }
     }
