@@ -87,8 +87,8 @@ namespace SydaTia.Game
 		}
         private void OnShowAdInner(bool isShowSuccess, bool isRewardSuccess, string rewardID)
 		{
-			TMonoSingleton<UIMgr>.S.OpenPanel(UIID.LevelCompletePanel);
             levelControl.ResumeLevel();
+			TMonoSingleton<UIMgr>.S.OpenPanel(UIID.LevelCompletePanel);
 		}
 
 		protected void CleanInvalidBlockInfo()

@@ -16,6 +16,11 @@ namespace SydaTia.Game
 			m_DoubleBoostCount = 0;
 		}
 
+		public override void OnLevelClean()
+		{
+			m_DoubleBoostCount = 0;
+		}
+
 		public void OnLevelSimulationFinish()
 		{
 			if (m_DoubleBoostCount > 0)

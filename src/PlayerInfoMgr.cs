@@ -52,7 +52,7 @@ namespace SydaTia.Game
 
             if (origin != newCount)
             {
-                m_Data.AddLevelStar(level, star);
+                m_Data.AddLevelStar(level, newCount - origin);
             }
         }
 

@@ -148,6 +148,34 @@ namespace SydaTia.Tests
             }
         }
 
+        private static void PauseInADoubleRound(GameRunner game)
+        {
+            BoostButton[] boosts = GameRunner.Field<BoostButton[]>(game.Panel<GamePanel>(UIID.GamePanel), "m_BoostButtons");
+            game.Click(boosts[1], "m_BoostButton");
+            Shoot(game);
+            game.Back();
+        }
+
+        [Fact]
+        public void RetryOrMenu_DuringADoubleRound_GiveAFreshLevelOrHome()
+        {
+            using (GameRunner game = new GameRunner())
+            {
+                StartLevel(game, 1);
+                PauseInADoubleRound(game);
+                game.Click(game.Panel<PausePanel>(UIID.PausePanel), "m_RetryButton");
+                Assert.Null(game.Panel<PausePanel>(UIID.PausePanel));
+                Assert.Equal(1f, Time.timeScale);
+                WaitAiming(game);
+                Assert.Equal(TDLevelTable.GetData(1).ballCount, Balls().Count);
+
+                PauseInADoubleRound(game);
+                game.Click(game.Panel<PausePanel>(UIID.PausePanel), "m_MenuButton");
+                Assert.Null(game.Panel<PausePanel>(UIID.PausePanel));
+                AssertHomeAndLevelGone(game);
+            }
+        }
+
         [Fact]
         public void Bottom_OpensRevive_DiamondsRevive_WaitingRunsOutIntoGameOver_RewardsAndHome()
         {
@@ -237,12 +265,14 @@ namespace SydaTia.Tests
         {
             using (GameRunner game = new GameRunner())
             {
+                // An earlier play gave 1 star: the better rating replaces it.
+                PlayerInfoMgr.SetLevelStarCount(1, 1);
                 int diamonds;
                 LevelCompletePanel panel = Complete(game, out diamonds);
                 int score = level.levelScore;
                 TDLevel data = TDLevelTable.GetData(1);
                 Assert.True(score > data.score3);
-                Assert.Equal(3, PlayerInfoMgr.GetLevetStarCount(1));
+                Assert.Equal(3, DataClassHandler<PlayerInfo>.data.GetLevelStarCount(1));
                 Assert.Equal(2, GameMgr.S.databaseModule.maxLevel.value);
                 Assert.Equal(diamonds + score / 100, Diamonds);
                 Assert.Equal("STAGE-1", Label(panel, "m_LevelLabel"));
@@ -251,6 +281,7 @@ namespace SydaTia.Tests
                 Image[] stars = GameRunner.Field<Image[]>(panel, "m_Stars");
                 game.Seconds(1f);
                 Assert.All(stars, star => Assert.Equal(Color.white, star.color));
+                Assert.Equal(0f, Time.timeScale);
 
                 // Double (an ad) gives the diamonds again; Next then opens level 2.
                 Button next = GameRunner.Field<Button>(panel, "m_NextButton");
