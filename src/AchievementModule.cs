@@ -89,6 +89,7 @@ namespace SydaTia.Game
         #region ProcessArchevementReward
         public void ProcessArchevementReward(TDAchievement data)
         {
+            DataClassHandler<PlayerInfo>.data.AddItemCount(data.rewardItem, data.rewardNum);
         }
         #endregion
 

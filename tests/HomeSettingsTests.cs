@@ -117,11 +117,12 @@ namespace SydaTia.Tests
         }
 
         [Fact]
-        public void Achievement_ShareCompletesIt_UnlockPanelShowsItsName_RewardMarksItFinished()
+        public void Achievement_ShareOfTheRecordCompletesIt_UnlockPanelShowsItsName_ClaimRewardsOnce()
         {
             using (var game = new GameRunner())
             {
-                GameplayMgr.S.ShareNewRecord2Social();
+                GameMgr.S.databaseModule.highScore.value = 4321;
+                Assert.Contains("Share:I just set a new record of 4321!", Logged(() => GameplayMgr.S.ShareNewRecord2Social()));
                 game.Frames(1);
                 Assert.Equal(1, SocialMgr.S.GetShareTime());
                 AchievementUnlockPanel panel = game.Panel<AchievementUnlockPanel>(UIID.AchievementUnlockPanel);
@@ -131,7 +132,10 @@ namespace SydaTia.Tests
                 TDAchievement first = process.GetFirstActiveAchievement();
                 Assert.Equal(AchievementState.COMPLATE, first.state);
                 Assert.True(AchievementModule.S.CheckHasFinishAbleAchievement());
+                int diamonds = PlayerInfoMgr.GetDiamondCount();
                 process.GetAchievementReward(first);
+                process.GetAchievementReward(first);
+                Assert.Equal(diamonds + first.rewardNum, PlayerInfoMgr.GetDiamondCount());
                 Assert.Equal(AchievementState.FINISH, first.state);
                 Assert.Equal(AchievementState.TRACKING, process.GetFirstActiveAchievement().state);
 
