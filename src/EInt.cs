@@ -21,10 +21,5 @@ namespace SydaTia.Game
         {
             return value.m_Value;
         }
-
-        public override string ToString()
-        {
-            return m_Value.ToString();
-        }
     }
 }

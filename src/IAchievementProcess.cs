@@ -5,10 +5,5 @@ namespace SydaTia.Game
     /// </summary>
     public interface IAchievementProcess
     {
-        int achievementTypeID { get; }
-
-        void StartTrack();
-
-        bool CheckHasFinishAbleAchievement();
     }
 }

@@ -32,8 +32,6 @@ namespace SydaTia.Game
 
         private AchievementState m_State = AchievementState.TRACKING;
 
-        private int m_GroupIndex;
-
         /// <summary>
         /// TDAchievementTable.Parse calls this after each row is added: the state comes back from
         /// PlayerPrefs, TRACKING when it was never changed.
@@ -41,7 +39,6 @@ namespace SydaTia.Game
         public void Reset()
         {
             m_State = ( AchievementState )PlayerPrefs.GetInt( STATE_KEY_PREFIX + id, ( int )AchievementState.TRACKING );
-            m_GroupIndex = 0;
         }
 
         public int id
@@ -101,17 +98,13 @@ namespace SydaTia.Game
         }
 
         /// <summary>
-        /// The position within its type's list, set by TDAchievementType.AddAchievements.
+        /// The position within its type's list, set by TDAchievementType.AddAchievements; not kept,
+        /// since nothing reads it.
         /// </summary>
         public int groupIndex
         {
-            get
-            {
-                return m_GroupIndex;
-            }
             set
             {
-                m_GroupIndex = value;
             }
         }
 

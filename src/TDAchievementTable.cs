@@ -24,9 +24,8 @@ namespace SydaTia.Game
 
         /// <summary>
         /// Hands every achievement, in file order, to its type in TDAchievementTypeTable, so each
-        /// type's list keeps the file order and groupIndex counts from 0 within the type. The
-        /// types' lists are cleared first, so a second call rebuilds the groups instead of adding
-        /// twice. Both tables must be parsed first.
+        /// type's list keeps the file order. The types' lists are cleared first, so a second call
+        /// rebuilds the groups instead of adding twice. Both tables must be parsed first.
         /// </summary>
         public static void InitAchievementGroups()
         {

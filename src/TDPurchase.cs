@@ -72,7 +72,7 @@ namespace SydaTia.Game
         }
 
         /// <summary>
-        /// The PurchaseState column as the enum; an absent column reads as NONE.
+        /// The PurchaseState column as the enum; an absent column reads as 0.
         /// </summary>
         public PurchaseState GetPurchaseState()
         {

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using Ixberex;
 using SydaTia.Game;
 using UnityEngine;
@@ -16,8 +15,6 @@ namespace SydaTia.Tests
     /// </summary>
     public class ComponentTests
     {
-        private static readonly Vector2 AIM = new Vector2(600, 700);
-
         /// <summary>A scene with no game in it, for the components that need none.</summary>
         private sealed class Scene : IDisposable
         {
@@ -39,20 +36,6 @@ namespace SydaTia.Tests
                 Engine.Quit();
                 GameRunner.ResetWorld();
             }
-        }
-
-        private static void Set(object owner, string name, object value)
-        {
-            for (Type t = owner.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo field = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                if (field != null)
-                {
-                    field.SetValue(owner, value);
-                    return;
-                }
-            }
-            throw new ArgumentException(owner.GetType().Name + " has no field " + name);
         }
 
         private static T Add<T>(GameObject parent, string name) where T : Component
@@ -89,9 +72,9 @@ namespace SydaTia.Tests
                 from.texture = source;
                 RawImage to = Add<RawImage>(go, "Target");
                 PixelArt art = go.AddComponent<PixelArt>();
-                Set(art, "m_SourceImage", from);
-                Set(art, "m_TargetImage", to);
-                Set(art, "m_FilterSize", 2);
+                GameRunner.SetField(art, "m_SourceImage", from);
+                GameRunner.SetField(art, "m_TargetImage", to);
+                GameRunner.SetField(art, "m_FilterSize", 2);
                 go.SetActive(true);
 
                 Texture2D copy = Assert.IsType<Texture2D>(to.texture);
@@ -116,7 +99,7 @@ namespace SydaTia.Tests
                 GameObject go = Inactive("AnimSprite");
                 Image image = go.AddComponent<Image>();
                 AnimSprite anim = go.AddComponent<AnimSprite>();
-                Set(anim, "m_Sprites", sprites);
+                GameRunner.SetField(anim, "m_Sprites", sprites);
                 go.SetActive(true);
 
                 scene.Frames(24);
@@ -155,8 +138,8 @@ namespace SydaTia.Tests
                 // SkillEffect: follows its target with its offset, back to its pool after 0.5 s.
                 GameObject template = Inactive("SkillEffect");
                 SkillEffect prefab = template.AddComponent<SkillEffect>();
-                Set(prefab, "m_Offset", new Vector3(0, 1, 0));
-                Set(prefab, "m_DelayTime", 0.5f);
+                GameRunner.SetField(prefab, "m_Offset", new Vector3(0, 1, 0));
+                GameRunner.SetField(prefab, "m_DelayTime", 0.5f);
                 GameObjectPoolMgr.S.AddPool("SkillEffect", template, 5, 0);
                 SkillEffect effect = GameObjectPoolMgr.S.Allocate("SkillEffect").GetComponent<SkillEffect>();
                 Transform target = new GameObject("Target").transform;
@@ -180,7 +163,7 @@ namespace SydaTia.Tests
             {
                 GameObject template = Inactive("TargetSeeker");
                 TargetSeeker prefab = template.AddComponent<TargetSeeker>();
-                Set(prefab, "m_SpriteRenderer", template.AddComponent<SpriteRenderer>());
+                GameRunner.SetField(prefab, "m_SpriteRenderer", template.AddComponent<SpriteRenderer>());
                 GameObjectPoolMgr.S.AddPool("TargetSeeker", template, 5, 0);
                 TargetSeeker seeker = GameObjectPoolMgr.S.Allocate("TargetSeeker").GetComponent<TargetSeeker>();
                 seeker.transform.position = Vector3.zero;
@@ -263,15 +246,15 @@ namespace SydaTia.Tests
                 SpriteRenderer renderer = Add<SpriteRenderer>(go, "Sprite");
                 renderer.size = new Vector2(3, 2);
                 NightModeImageHandler imageHandler = image.gameObject.AddComponent<NightModeImageHandler>();
-                Set(imageHandler, "m_Image", image);
+                GameRunner.SetField(imageHandler, "m_Image", image);
                 NightModeRawImageHandler rawImageHandler = rawImage.gameObject.AddComponent<NightModeRawImageHandler>();
-                Set(rawImageHandler, "m_Image", rawImage);
+                GameRunner.SetField(rawImageHandler, "m_Image", rawImage);
                 NightModeSpriteRenderHandler rendererHandler = renderer.gameObject.AddComponent<NightModeSpriteRenderHandler>();
-                Set(rendererHandler, "m_Renderer", renderer);
+                GameRunner.SetField(rendererHandler, "m_Renderer", renderer);
                 foreach (NightModeRenderHandler handler in new NightModeRenderHandler[] { imageHandler, rawImageHandler, rendererHandler })
                 {
-                    Set(handler, "m_NightModeRes", "home_bg_night");
-                    Set(handler, "m_DayModeRes", "home_bg_day");
+                    GameRunner.SetField(handler, "m_NightModeRes", "home_bg_night");
+                    GameRunner.SetField(handler, "m_DayModeRes", "home_bg_day");
                 }
                 go.SetActive(true);
 
@@ -311,13 +294,10 @@ namespace SydaTia.Tests
                 Assert.Equal(1, Device.vibrateCount);
 
                 game.Click(game.Panel<HomePanel>(UIID.HomePanel), "m_EndlessButton");
-                game.RunUntil(() => LevelControl.S.levelInnerStateID == LevelControl.LevelInnerStateID.Controlling);
+                WaitAiming(game);
                 for (int round = 0; round < 20 && game.Panel<RevivePanel>(UIID.RevivePanel) == null; ++round)
                 {
-                    Device.TouchDown(AIM);
-                    game.Frames(1);
-                    Device.TouchUp(AIM);
-                    game.Frames(1);
+                    Shoot(game);
                     game.Click(game.Panel<GamePanel>(UIID.GamePanel), "m_FinishSimulationButton");
                     game.RunUntil(() => LevelControl.S.levelInnerStateID == LevelControl.LevelInnerStateID.Controlling
                         || game.Panel<RevivePanel>(UIID.RevivePanel) != null);

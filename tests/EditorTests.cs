@@ -217,7 +217,7 @@ namespace SydaTia.Tests
             using (GameRunner game = new GameRunner())
             {
                 game.Click(game.Panel<HomePanel>(UIID.HomePanel), "m_EndlessButton");
-                game.RunUntil(() => LevelControl.S.levelInnerStateID == LevelControl.LevelInnerStateID.Controlling);
+                LevelDriver.WaitAiming(game);
 
                 EditorPanel panel = OpenEditor(game);
                 Assert.Equal(0f, Time.timeScale);
@@ -259,14 +259,7 @@ namespace SydaTia.Tests
                     LevelInfoHelper.ExportLevels();
                     Assert.Equal(new[] { "level_1.bin" }, Array.ConvertAll(Directory.GetFiles(streamingLevels), Path.GetFileName));
 
-                    foreach (LevelCell cell in game.Panel<HomePanel>(UIID.HomePanel).GetComponentsInChildren<LevelCell>())
-                    {
-                        if (cell.ShowLevel == 1)
-                        {
-                            game.Click(cell.GetComponent<Button>());
-                        }
-                    }
-                    game.RunUntil(() => LevelControl.S.levelInnerStateID == LevelControl.LevelInnerStateID.Controlling);
+                    LevelDriver.StartLevel(game, 1);
 
                     List<string> blocks = new List<string>();
                     foreach (BlockInfo info in LevelControl.S.blockControl.blockInfoHandler.blockInfoList)

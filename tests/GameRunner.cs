@@ -132,18 +132,29 @@ namespace SydaTia.Tests
             return panel == null ? null : panel as T;
         }
 
-        /// <summary>A private or serialized field of a game object, read as a person would see it.</summary>
-        public static T Field<T>(object owner, string name)
+        private static FieldInfo FindField(object owner, string name)
         {
             for (Type t = owner.GetType(); t != null; t = t.BaseType)
             {
                 FieldInfo field = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
                 if (field != null)
                 {
-                    return (T)field.GetValue(owner);
+                    return field;
                 }
             }
             throw new ArgumentException(owner.GetType().Name + " has no field " + name);
+        }
+
+        /// <summary>A private or serialized field of a game object, read as a person would see it.</summary>
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)FindField(owner, name).GetValue(owner);
+        }
+
+        /// <summary>A serialized field set as the prefab would set it.</summary>
+        public static void SetField(object owner, string name, object value)
+        {
+            FindField(owner, name).SetValue(owner, value);
         }
 
         /// <summary>A person's click on a button, followed by one frame.</summary>

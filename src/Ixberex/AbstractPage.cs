@@ -104,14 +104,6 @@ namespace Ixberex
             }
         }
 
-        internal bool isPageOpen
-        {
-            get
-            {
-                return m_IsPageOpen;
-            }
-        }
-
         /// <summary>
         /// OnUIInit the first time, then OnOpen; nothing if already open.
         /// </summary>

@@ -12,27 +12,11 @@ namespace Ixberex
     /// </summary>
     public class AbstractPanel : AbstractPage
     {
-        private int m_UIID = -1;
         private bool m_IsPanelOpen;
         private readonly List<int> m_DependPanelIDs = new List<int>();
         private readonly List<int> m_EventKeys = new List<int>();
         private readonly List<OnEvent> m_EventFuns = new List<OnEvent>();
         private readonly List<AbstractPage> m_OpenPages = new List<AbstractPage>();
-
-        /// <summary>
-        /// The id this panel was opened as (-1 before UIMgr opens it).
-        /// </summary>
-        public int uiID
-        {
-            get
-            {
-                return m_UIID;
-            }
-            internal set
-            {
-                m_UIID = value;
-            }
-        }
 
         protected virtual void OnPanelOpen(params object[] args)
         {

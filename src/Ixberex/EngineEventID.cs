@@ -14,6 +14,5 @@ namespace Ixberex
         OnAchievementComplate,
         // args[0]: TDAchievement
         OnAchievementFinish,
-        OnDateUpdate,
     }
 }

@@ -23,7 +23,6 @@ namespace Ixberex
 
         public FSMStateFactory<T> stateFactory
         {
-            get { return m_StateFactory; }
             set { m_StateFactory = value; }
         }
 

@@ -11,8 +11,6 @@ namespace Ixberex
     /// </summary>
     public class GameMgr : TMonoSingleton<GameMgr>
     {
-        private bool m_HasFocus = true;
-
         public DatabaseModule databaseModule { get; set; }
 
         public GiftModule giftModule { get; set; }
@@ -59,7 +57,6 @@ namespace Ixberex
         private void OnApplicationFocus(bool hasFocus)
         {
             Log.i("GameMgr: application focus " + hasFocus);
-            m_HasFocus = hasFocus;
             TSingleton<EventSystem>.S.Send(EngineEventID.OnApplicationFocusChange, hasFocus);
         }
 
@@ -72,13 +69,6 @@ namespace Ixberex
         private void OnApplicationQuit()
         {
             Log.i("GameMgr: application quit");
-            // A quit without a focus loss before it still flushes the records.
-            if (m_HasFocus)
-            {
-                m_HasFocus = false;
-                TSingleton<EventSystem>.S.Send(EngineEventID.OnApplicationFocusChange, false);
-            }
-
             MonoSingleton.isApplicationQuit = true;
         }
     }

@@ -1,12 +1,9 @@
 namespace Ixberex
 {
     /// <summary>
-    /// An SDK adapter: set up from its configs, ranked by its priority score.
+    /// An SDK adapter (AbstractSDKAdapter).
     /// </summary>
     public interface ISDKAdapter
     {
-        int GetPriorityScore();
-
-        bool InitWithConfig(SDKConfig config, SDKAdapterConfig adapterConfig);
     }
 }

@@ -9,10 +9,5 @@ namespace Ixberex
     public class MonoSingleton : MonoBehaviour
     {
         public static bool isApplicationQuit { get; internal set; }
-
-        private void OnApplicationQuit()
-        {
-            isApplicationQuit = true;
-        }
     }
 }

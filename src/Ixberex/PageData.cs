@@ -16,27 +16,11 @@ namespace Ixberex
             m_Path = path;
         }
 
-        public string path
-        {
-            get
-            {
-                return m_Path;
-            }
-        }
-
         public string fullPath
         {
             get
             {
-                return string.Format(prefixPath, m_Path);
-            }
-        }
-
-        protected virtual string prefixPath
-        {
-            get
-            {
-                return PREFIX_PATH;
+                return string.Format(PREFIX_PATH, m_Path);
             }
         }
     }

@@ -28,7 +28,7 @@ namespace Ixberex
                 return;
             }
 
-            PanelData data = new PanelData(id, type, path, keepOnSceneChange, sortOrder, m_IsABMode);
+            PanelData data = new PanelData(type, path, m_IsABMode);
             PanelData old;
             if (m_PanelDataMap.TryGetValue(id, out old) && old.fullPath != data.fullPath)
             {

@@ -270,7 +270,6 @@ namespace Ixberex
             {
                 go.SetActive(true);
             }
-            panel.uiID = uiID;
             return new PanelInfo(uiID, panel, layer);
         }
 

@@ -22,10 +22,5 @@ namespace Ixberex
             this.x = x;
             this.y = y;
         }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ")";
-        }
     }
 }

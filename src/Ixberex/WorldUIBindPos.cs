@@ -18,7 +18,6 @@ namespace Ixberex
 
         public Vector3 followPosition
         {
-            get { return m_FollowPosition; }
             set
             {
                 m_FollowPosition = value;
@@ -28,7 +27,6 @@ namespace Ixberex
 
         public Vector3 worldOffset
         {
-            get { return m_WorldOffset; }
             set
             {
                 m_WorldOffset = value;

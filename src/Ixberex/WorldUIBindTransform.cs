@@ -16,7 +16,6 @@ namespace Ixberex
 
         public Transform followTransform
         {
-            get { return m_FollowTransform; }
             set
             {
                 m_FollowTransform = value;
@@ -26,7 +25,6 @@ namespace Ixberex
 
         public Vector3 worldOffset
         {
-            get { return m_WorldOffset; }
             set
             {
                 m_WorldOffset = value;

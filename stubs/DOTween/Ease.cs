@@ -3,7 +3,6 @@ namespace DG.Tweening
 {
     public enum Ease
     {
-        Unset = 0,
         Linear = 1,
         OutQuad = 6,
         InOutQuad = 7,

@@ -45,7 +45,7 @@ namespace DG.Tweening
                     float u = 2f * t - 2f;
                     return t < 0.5f ? 4f * t * t * t : 0.5f * u * u * u + 1f;
                 default:
-                    // Unset: the real library's default, OutQuad.
+                    // No ease set: the real library's default, OutQuad.
                     return -t * (t - 2f);
             }
         }

@@ -4,6 +4,5 @@ namespace Ixberex
     public enum AdPosition
     {
         Top,
-        Bottom,
     }
 }

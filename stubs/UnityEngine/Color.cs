@@ -1,10 +1,9 @@
 // Stand-in for UnityEngine's Color (engine stand-in, not the real engine).
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
-    public struct Color : IEquatable<Color>
+    public struct Color
     {
         public float r;
         public float g;
@@ -47,26 +46,6 @@ namespace UnityEngine
         public static bool operator !=(Color lhs, Color rhs)
         {
             return !(lhs == rhs);
-        }
-
-        public override bool Equals(object other)
-        {
-            return other is Color && Equals((Color)other);
-        }
-
-        public bool Equals(Color other)
-        {
-            return r.Equals(other.r) && g.Equals(other.g) && b.Equals(other.b) && a.Equals(other.a);
-        }
-
-        public override int GetHashCode()
-        {
-            return r.GetHashCode() ^ (g.GetHashCode() << 2) ^ (b.GetHashCode() >> 2) ^ (a.GetHashCode() >> 1);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
         }
     }
 }

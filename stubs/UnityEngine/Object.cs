@@ -34,11 +34,6 @@ namespace UnityEngine
             m_InstanceId = ++s_NextInstanceId;
         }
 
-        public override string ToString()
-        {
-            return name + " (" + GetType().FullName + ")";
-        }
-
         public override bool Equals(object other)
         {
             Object otherObject = other as Object;

@@ -4,14 +4,13 @@ namespace UnityEngine
     // No particles; it plays until, unless looping, its duration has passed.
     public class ParticleSystem : Component
     {
-        [SerializeField] private MinMaxGradient m_StartColor;
         [SerializeField] private float m_Duration = 5f;
         [SerializeField] private bool m_Loop = true;
         [SerializeField] private bool m_PlayOnAwake = true;
         private bool m_IsPlaying;
         private float m_PlayStartTime;
 
-        public MainModule main { get { return new MainModule(this); } }
+        public MainModule main { get { return new MainModule(); } }
 
         public bool isPlaying { get { return m_IsPlaying && (m_Loop || Time.time - m_PlayStartTime < m_Duration); } }
 
@@ -44,17 +43,9 @@ namespace UnityEngine
 
         public struct MainModule
         {
-            private readonly ParticleSystem m_System;
-
-            internal MainModule(ParticleSystem system)
-            {
-                m_System = system;
-            }
-
             public MinMaxGradient startColor
             {
-                get { return m_System.m_StartColor; }
-                set { m_System.m_StartColor = value; }
+                set { }
             }
         }
 

@@ -28,16 +28,6 @@ namespace UnityEngine
                     bestNormal = normal;
                 }
             }
-            foreach (CircleCollider2D circle in Object.FindObjectsOfType<CircleCollider2D>())
-            {
-                if (IsCandidate(circle, layerMask) && IntersectCircle(circle.worldCenter, circle.worldRadius, origin, unit,
-                    out hitDistance, out normal) && hitDistance <= distance && hitDistance < bestDistance)
-                {
-                    best = circle;
-                    bestDistance = hitDistance;
-                    bestNormal = normal;
-                }
-            }
             return best == null ? new RaycastHit2D() : new RaycastHit2D(best, origin + unit * bestDistance, bestNormal);
         }
 
@@ -79,18 +69,6 @@ namespace UnityEngine
             }
             exit = Math.Min(exit, Math.Max(t1, t2));
             return true;
-        }
-
-        private static bool IntersectCircle(Vector2 center, float radius, Vector2 origin, Vector2 direction,
-            out float hitDistance, out Vector2 normal)
-        {
-            Vector2 toCenter = center - origin;
-            float along = Vector2.Dot(toCenter, direction);
-            float perpendicular = toCenter.sqrMagnitude - along * along;
-            float radiusSquared = radius * radius;
-            hitDistance = Math.Max(0f, along - (float)Math.Sqrt(Math.Max(0f, radiusSquared - perpendicular)));
-            normal = (origin + direction * hitDistance - center).normalized;
-            return toCenter.sqrMagnitude >= radiusSquared && along >= 0f && perpendicular <= radiusSquared;
         }
     }
 }

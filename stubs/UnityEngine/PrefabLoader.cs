@@ -206,15 +206,11 @@ namespace UnityEngine
             return index < array.GetArrayLength() ? array[index].GetSingle() : fallback;
         }
 
-        // "@Resources/a/b" or an asset name, else a path in this file ("" = root).
+        // An asset name, else a path in this file ("" = root).
         private static Object ResolveReference(Type type, string reference, string path, GameObject root)
         {
             Object asset;
-            if (reference.StartsWith("@"))
-            {
-                asset = LoadAsset(reference.Substring(1), type);
-            }
-            else if ((object)root == null || (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type)))
+            if ((object)root == null || (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type)))
             {
                 asset = LoadAsset(reference, type);
             }
@@ -252,10 +248,6 @@ namespace UnityEngine
 
         private static Object LoadAsset(string reference, Type type)
         {
-            if (reference.StartsWith("Resources/"))
-            {
-                return Resources.Load(reference.Substring("Resources/".Length), type);
-            }
             return reference.Contains("/") ? Resources.Load(reference, type) : Resources.LoadByName(reference, type);
         }
 

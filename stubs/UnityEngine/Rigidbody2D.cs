@@ -3,7 +3,6 @@ namespace UnityEngine
 {
     public class Rigidbody2D : Component
     {
-        [SerializeField] private RigidbodyType2D m_BodyType = RigidbodyType2D.Dynamic;
         [SerializeField] private Vector2 m_Velocity;
 
         public Vector2 velocity
@@ -12,10 +11,10 @@ namespace UnityEngine
             set { m_Velocity = value; }
         }
 
+        // Bodies are not simulated.
         public bool isKinematic
         {
-            get { return m_BodyType == RigidbodyType2D.Kinematic; }
-            set { m_BodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
+            set { }
         }
 
         public void Sleep()

@@ -31,7 +31,6 @@ namespace UnityEngine.UI
 
         public float normalizedValue
         {
-            get { return value; }
             set { this.value = value; }
         }
     }
