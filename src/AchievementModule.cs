@@ -73,10 +73,10 @@ namespace SydaTia.Game
         #region CheckHasFinishAbleAchievement
         public bool CheckHasFinishAbleAchievement()
         {
-            // True as soon as any type's first unclaimed achievement is ready to claim.
+            // True as soon as any type's first unclaimed achievement is ready to claim; null slots are skipped.
             for (int i = 0; i < m_ProcessList.Length; i++)
             {
-                if (m_ProcessList[i].CheckHasFinishAbleAchievement())
+                if (m_ProcessList[i] != null && m_ProcessList[i].CheckHasFinishAbleAchievement())
                 {
                     return true;
                 }

@@ -108,6 +108,9 @@ namespace SydaTia.Game
         public override void OnReset2Cache()
         {
             transform.DOKill(false);
+            m_Rigidbody.velocity = Vector2.zero;
+            m_Rigidbody.isKinematic = true;
+            m_Collider.enabled = false;
             m_IsSimulation = false;
         }
     }

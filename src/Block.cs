@@ -40,7 +40,7 @@ namespace SydaTia.Game
 				m_RendererRoot.localScale = Vector3.one;
 			}
 
-			for (int i = m_Collider.Length - 1; i > 0; i--)
+			for (int i = m_Collider.Length - 1; i >= 0; i--)
 			{
 				m_Collider[i].enabled = true;
 			}
@@ -113,7 +113,7 @@ namespace SydaTia.Game
 
                 if (anim)
                 {
-                    transform.DOLocalMove(grid.GetCellLocalPosition(m_CurrentIndex), TMonoSingleton<GameplayConfig>.S.blockDownAnimTime, false)
+                    m_MoveDownTween = transform.DOLocalMove(grid.GetCellLocalPosition(m_CurrentIndex), TMonoSingleton<GameplayConfig>.S.blockDownAnimTime, false)
                         .OnComplete(OnMoveDownFinish);
                 }
                 else
@@ -197,7 +197,7 @@ namespace SydaTia.Game
 		{
 			TMonoSingleton<LevelControl>.S.blockControl.blockInfoHandler.blockInfoList.Remove(m_BlockInfo);
 
-			for (int i = m_Collider.Length - 1; i > 0; i--)
+			for (int i = m_Collider.Length - 1; i >= 0; i--)
 			{
 				m_Collider[i].enabled = false;
 			}
@@ -333,6 +333,10 @@ namespace SydaTia.Game
         {
             UnBindTextHandler();
             m_BlockInfo = null;
+            if (m_MoveDownTween != null)
+            {
+                m_MoveDownTween.Kill();
+            }
             m_MoveDownTween = null;
         }
 

@@ -17,7 +17,7 @@ namespace SydaTia.Game
 
 			TMonoSingleton<LevelControl>.S.blockControl.blockInfoHandler.blockInfoList.Remove(m_BlockInfo);
 
-			for(int i = m_Collider.Length - 1; i > 0; i--)
+			for(int i = m_Collider.Length - 1; i >= 0; i--)
 			{
 				m_Collider[i].enabled = false;
 			}

@@ -21,6 +21,11 @@ namespace SydaTia.Game
         {
             TSingleton<EventSystem>.S.Register(EventID.OnChangeBgColor, OnChangeBgColor);
         }
+
+        void OnDestroy()
+        {
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnChangeBgColor, OnChangeBgColor);
+        }
         #endregion
 
         #region Private Methods

@@ -46,6 +46,7 @@ namespace SydaTia.Game
             LevelCell cell = root.GetComponent<LevelCell>();
             cell.SetData(index + 1);
 
+            root.GetComponent<Button>().onClick.RemoveAllListeners();
             root.GetComponent<Button>().onClick.AddListener(() =>
             {
                 if (!cell.IsLocked)

@@ -7,7 +7,8 @@ namespace SydaTia.Game
     {
         protected override void OnComAwake()
         {
-            // Runs at awake and blocks until the holder's queued resources have loaded.
+            // Runs at awake, queues the shared sounds and blocks until the holder's queued resources have loaded.
+            HolderCommondAudio();
             TSingleton<ResHolder>.S.loader.LoadSync();
         }
 

@@ -45,7 +45,11 @@ namespace SydaTia.Game
             {
                 return;
             }
-            m_BlockInfo.SetExistTime(int.Parse(msg));
+            int lifeTime;
+            if (int.TryParse(msg, out lifeTime))
+            {
+                m_BlockInfo.SetExistTime(lifeTime);
+            }
         }
 
         protected void OnCountLabelEdit(string msg)
@@ -54,7 +58,11 @@ namespace SydaTia.Game
             {
                 return;
             }
-            m_BlockInfo.SetBlockCount(int.Parse(msg));
+            int count;
+            if (int.TryParse(msg, out count))
+            {
+                m_BlockInfo.SetBlockCount(count);
+            }
         }
 
         protected void UpdateUI()

@@ -184,12 +184,12 @@ namespace SydaTia.Game
                 return;
             }
 
-            m_BlockInfos.Clear();
             LevelInfo data = LevelInfoHelper.LoadEditorLevelInfo(level);
             if(data == null)
             {
                 return;
             }
+            m_BlockInfos.Clear();
             m_BallCount = data.ballInfo.ballCount;
             m_Width = data.blocksInfo.width;
             m_Height = data.blocksInfo.height;
@@ -234,12 +234,21 @@ namespace SydaTia.Game
 
         protected void OnBallCountInput(string msg)
         {
-            m_BallCount = int.Parse(msg);
+            int count;
+            if (int.TryParse(msg, out count))
+            {
+                m_BallCount = count;
+            }
         }
 
         protected void OnHeightInput(string msg)
         {
-            m_Height = int.Parse(msg);
+            int height;
+            if (!int.TryParse(msg, out height))
+            {
+                return;
+            }
+            m_Height = height;
             if(m_Height < 13)
             {
                 m_Height = 13;
@@ -270,7 +279,7 @@ namespace SydaTia.Game
             }
             else if (m_TotalCount < m_BlockInfos.Count)
             {
-                m_BlockInfos.RemoveRange(m_TotalCount, m_BlockInfos.Count - m_TotalCount);
+                m_BlockInfos.RemoveRange(0, m_BlockInfos.Count - m_TotalCount);
             }
 
             m_ListView.SetDataCount(m_TotalCount);

@@ -53,6 +53,7 @@ namespace SydaTia.Game
             for (int i = 0; i < m_RewardDiamonds.Length; i++)
             {
                 int index = i;
+                m_RewardDiamonds[i].onClick.RemoveAllListeners();
                 m_RewardDiamonds[i].onClick.AddListener(() =>
                 {
                     int diamondAmount = int.Parse(m_RewardDiamonds[index].transform.Find("Text").GetComponent<Text>().text);

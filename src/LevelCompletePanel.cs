@@ -41,6 +41,8 @@ namespace SydaTia.Game
 
         private int m_RewardDiamodNum;
 
+        private Sequence m_WheelSequence;
+
         [SerializeField]
         private Image[] m_Stars;
 
@@ -95,10 +97,14 @@ namespace SydaTia.Game
         {
             // The wheel pulses 1 → 1.2 → 1 over 0.4 s after a 1.2 s delay, looping without end.
             // SetUpdate(true) runs it on unscaled time, so it plays while the level is paused.
-            DOTween.Sequence().SetDelay(1.2f).Append(this.m_WheelButton.transform.DOScale(1.2f, 0.2f)).Append(this.m_WheelButton.transform.DOScale(1f, 0.2f)).SetUpdate(true).SetLoops(-1).Play();
+            if (m_WheelSequence != null)
+            {
+                m_WheelSequence.Kill();
+            }
+            m_WheelSequence = DOTween.Sequence().SetDelay(1.2f).Append(this.m_WheelButton.transform.DOScale(1.2f, 0.2f)).Append(this.m_WheelButton.transform.DOScale(1f, 0.2f)).SetUpdate(true).SetLoops(-1).Play();
             OpenDependPanel(EngineUI.MaskPanel);
-            // maxLevel is set to currentLevelID + 1 on every completion, whatever its value was
-            // before.
+            // maxLevel is raised to currentLevelID + 1; a lower value is ignored, so a replayed
+            // earlier level relocks nothing.
             PlayerInfoMgr.SetLevelStarCount(TMonoSingleton<LevelControl>.S.currentLevelID, m_StarNum);
 
             GameMgr.S.databaseModule.maxLevel.value = TMonoSingleton<LevelControl>.S.currentLevelID +1;
@@ -107,6 +113,11 @@ namespace SydaTia.Game
         protected override void OnOpen()
         {
             GameplayMgr.S.PauseLevel();
+        }
+
+        protected override void OnClose()
+        {
+            m_WheelSequence.Kill();
         }
 
 

@@ -130,7 +130,7 @@ namespace SydaTia.Game
 
 		public void SetBlockType(int type)
 		{
-			a = type;
+			m_BlockType = type;
 		}
 
 		public void SetBlockCount(int count)

@@ -56,9 +56,9 @@ namespace SydaTia.Game
             }
 
             // 推荐钻石
-            if (m_RecommandTransform != null && m_Data.GetPurchaseState() == PurchaseState.RECOMMAND)
+            if (m_RecommandTransform != null)
             {
-                m_RecommandTransform.gameObject.SetActive(true);
+                m_RecommandTransform.gameObject.SetActive(m_Data.GetPurchaseState() == PurchaseState.RECOMMAND);
             }
         }
 
@@ -83,6 +83,15 @@ namespace SydaTia.Game
 
         protected void OnClickButton()
         {
+            // A priced offer goes to billing; only the free row is paid for by an ad.
+            if (!m_Data.price.Equals(0))
+            {
+                if (TMonoSingleton<PurchaseMgr>.S.isPurchaseReady)
+                {
+                    TMonoSingleton<PurchaseMgr>.S.DoPurchase(m_Data);
+                }
+                return;
+            }
             OnClickShare();
         }
 

@@ -28,7 +28,7 @@ namespace SydaTia.Game
                     m_DataList.Add(data);
                 }
             }
-            m_ListView.SetDataCount(1);
+            m_ListView.SetDataCount(m_DataList.Count);
         }
 
         protected void OnCellRenderer(Transform root, int index)

@@ -90,7 +90,10 @@ public class ShootSigntLine : MonoBehaviour
         m_LineIndex = 0;
 
         DrawLine(m_PositionList[0], m_PositionList[1], -1);
-        DrawLine(m_PositionList[1], m_PositionList[2], 5);
+        if (m_PositionList.Count > 2)
+        {
+            DrawLine(m_PositionList[1], m_PositionList[2], 5);
+        }
 
         for (int i = m_LineIndex; i < m_Root.childCount; i++)
         {

@@ -111,7 +111,8 @@ namespace SydaTia.Game
             // A failed or unrewarded ad does nothing, and the double button stays hidden.
             if (isShowSuccess && isRewardSuccess)
             {
-                // Spins again with a new index, and OnWheelComplete grants that spin's reward.
+                // Spins again with a new index, Close hidden, and OnWheelComplete grants that spin's reward.
+                m_CloseButton.gameObject.SetActive(false);
                 Wheel();
             }
         }

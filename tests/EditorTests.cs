@@ -136,6 +136,7 @@ namespace SydaTia.Tests
 
                 Enter(panel, "m_HeightInput", "5");
                 Assert.Equal(143, Cells(panel).childCount);
+                Assert.Equal("1", CountInput(panel, 3).text);
             }
         }
 
@@ -186,6 +187,13 @@ namespace SydaTia.Tests
                 Assert.Equal("1", CountInput(panel, 20).text);
                 Assert.Single(Array.FindAll(Cells(panel).GetComponentsInChildren<EditorCell>(),
                     cell => GameRunner.Field<Image>(cell, "m_Icon").enabled));
+
+                // A level with no file loads nothing, and the edits stay.
+                Enter(panel, "m_LevelIDInput", "77");
+                game.Click(panel, "m_LoadButton");
+                Place(game, panel, 0, 30);
+                game.Click(panel, "m_SaveButton");
+                Assert.Equal(2, JsonMapper.ToObject<LevelInfo>(File.ReadAllText(SavedFile(game, 77))).blocksInfo.blockInfoList.Count);
             }
         }
 

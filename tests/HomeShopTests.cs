@@ -129,18 +129,26 @@ namespace SydaTia.Tests
         }
 
         [Fact]
-        public void RubyShop_WatchingTheAdGivesTheRowsDiamonds()
+        public void RubyShop_ShowsEveryDiamondRow_TheAdRowGivesItsDiamonds_APricedRowGoesToBilling()
         {
             using (var game = new GameRunner())
             {
                 game.Click(Home(game), "m_AddDiamondButton");
-                RubyShopCell cell = Cells<RubyShopCell>(game.Panel<ShopPanel>(UIID.ShopPanel), ShopPanel.ShopMode.DIAMOND).Single();
-                TDPurchase row = TDPurchaseTable.dataList.First(p => p.itemID > 0);
-                Assert.Equal("x" + row.itemNum, GameRunner.Field<Text>(cell, "m_GoldCount").text);
-                Assert.True(GameRunner.Field<Button>(cell, "m_Button").interactable);
+                RubyShopCell[] cells = Cells<RubyShopCell>(game.Panel<ShopPanel>(UIID.ShopPanel), ShopPanel.ShopMode.DIAMOND);
+                TDPurchase[] rows = TDPurchaseTable.dataList.Where(p => p.itemID > 0).ToArray();
+                Assert.Equal(rows.Length, cells.Length);
+                for (int i = 0; i < cells.Length; ++i)
+                {
+                    Assert.Equal("x" + rows[i].itemNum, GameRunner.Field<Text>(cells[i], "m_GoldCount").text);
+                    Assert.Equal(rows[i].GetPurchaseState() == PurchaseState.RECOMMAND, GameRunner.Field<Transform>(cells[i], "m_RecommandTransform").gameObject.activeSelf);
+                }
+                Assert.True(GameRunner.Field<Button>(cells[0], "m_Button").interactable);
 
-                game.Click(cell, "m_Button");
-                Assert.Equal(50 + row.itemNum, Diamonds);
+                // A priced row goes to billing, which answers unpaid: no diamonds.
+                game.Click(cells[1], "m_Button");
+                Assert.Equal(50, Diamonds);
+                game.Click(cells[0], "m_Button");
+                Assert.Equal(50 + rows[0].itemNum, Diamonds);
             }
         }
 

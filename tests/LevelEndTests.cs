@@ -177,6 +177,50 @@ namespace SydaTia.Tests
         }
 
         [Fact]
+        public void Retry_WhileBallsFly_TheirBodiesRest_Boom_WhileRowsMoveDown_EndsTheRemovedBlocksMoves()
+        {
+            using (GameRunner game = new GameRunner())
+            {
+                StartLevel(game, 1);
+                Shoot(game);
+                game.Back();
+                game.Click(game.Panel<PausePanel>(UIID.PausePanel), "m_RetryButton");
+                WaitAiming(game);
+                Assert.All(Balls(), ball => Assert.Equal(Vector2.zero, ball.GetComponent<Rigidbody2D>().velocity));
+                Assert.All(Balls(), ball => Assert.False(ball.GetComponent<Collider2D>().enabled));
+
+                // The design level's rows move down from the second round on; Boom then removes blocks mid-move.
+                GridCoordinateSystem grid = GameRunner.Field<GridCoordinateSystem>(Object.FindObjectOfType<BlocksView>(), "m_GridCoordinateSystem");
+                System.Func<bool> moving = () => Blocks().Exists(info => (info.GetBindBlock().transform.localPosition
+                    - grid.GetCellLocalPosition(info.GetBlockIndexX(), info.GetBlockIndexY())).magnitude > 0.001f);
+                for (int round = 0; round < 2; ++round)
+                {
+                    WaitAiming(game);
+                    Shoot(game);
+                    game.Click(game.Panel<GamePanel>(UIID.GamePanel), "m_FinishSimulationButton");
+                    game.RunUntil(() => moving() || level.levelInnerStateID == LevelControl.LevelInnerStateID.Controlling);
+                }
+                Assert.True(moving());
+                int blocks = Blocks().Count;
+                DataClassHandler<PlayerInfo>.data.AddItemCount(1001, 1);
+                System.IO.TextWriter console = System.Console.Error;
+                System.IO.StringWriter errors = new System.IO.StringWriter();
+                System.Console.SetError(errors);
+                try
+                {
+                    game.Click(GameRunner.Field<BoostButton[]>(game.Panel<GamePanel>(UIID.GamePanel), "m_BoostButtons")[0], "m_BoostButton");
+                    game.Seconds(1f);
+                }
+                finally
+                {
+                    System.Console.SetError(console);
+                }
+                Assert.True(Blocks().Count < blocks);
+                Assert.Equal(string.Empty, errors.ToString());
+            }
+        }
+
+        [Fact]
         public void Bottom_OpensRevive_DiamondsRevive_WaitingRunsOutIntoGameOver_RewardsAndHome()
         {
             using (GameRunner game = new GameRunner())

@@ -13,6 +13,11 @@ namespace UnityEngine.Events
             m_Calls.Add(call);
         }
 
+        public void RemoveAllListeners()
+        {
+            m_Calls.Clear();
+        }
+
         protected Delegate[] GetCallsSnapshot()
         {
             return m_Calls.ToArray();
