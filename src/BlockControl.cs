@@ -80,7 +80,9 @@ namespace SydaTia.Game
 
 		void CheckHasBlock()
 		{
-			if (levelControl.isLevelRunning && !levelControl.blockControl.blockInfoHandler.HasBlocks())
+			// No blocks left completes the level only when no more rows will come; endless rows never stop.
+			if (levelControl.isLevelRunning && !levelControl.blockControl.blockInfoHandler.HasBlocks()
+				&& !levelControl.levelModel.CheckGenerateBlockAble(m_BlockAddLine))
 			{
                 AdDisplayer.Builder().SetPlacementID(AdDefine.AD_PLACEMENT_MAIN_INTER).SetOnAdShowResultCallback(OnShowAdInner).Show(AdDefine.AD_TAG_LEVELCOMPLETEPANEL);
 			}

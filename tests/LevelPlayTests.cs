@@ -74,6 +74,31 @@ namespace SydaTia.Tests
         }
 
         [Fact]
+        public void Endless_BoardWithNoCountedBlocks_DoesNotCompleteTheLevel()
+        {
+            using (GameRunner game = new GameRunner())
+            {
+                // With this seed the second row holds no block of the two counted kinds.
+                RandomHelper.seed = 87;
+                game.Click(game.Panel<HomePanel>(UIID.HomePanel), "m_EndlessButton");
+                WaitAiming(game);
+                Shoot(game);
+                foreach (BlockInfo info in Blocks().FindAll(b => b.GetBlockType() == BlockType.BLOCK || b.GetBlockType() == BlockType.BLOCK_TRIANGLE))
+                {
+                    while (Blocks().Contains(info))
+                    {
+                        Hit(info);
+                    }
+                }
+                game.Click(game.Panel<GamePanel>(UIID.GamePanel), "m_FinishSimulationButton");
+                WaitAiming(game);
+                Assert.DoesNotContain(Blocks(), info => info.GetBlockType() == BlockType.BLOCK || info.GetBlockType() == BlockType.BLOCK_TRIANGLE);
+                Assert.Null(game.Panel<LevelCompletePanel>(UIID.LevelCompletePanel));
+                Assert.True(level.isLevelRunning);
+            }
+        }
+
+        [Fact]
         public void DesignLevel_LoadsItsLayout_AgainOnRetry()
         {
             using (GameRunner game = new GameRunner())
