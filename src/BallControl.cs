@@ -183,9 +183,9 @@ namespace SydaTia.Game
             float time = 0;
             for (int i = m_AllBallList.Count - 1; i >= 0; i--)
             {
-                float temp = m_AllBallList[i].ForceFinishSimulation(pos, GameplayConfig.S.ballForceFinishSpeed, m_EaseType);
-                if (temp > time)
-                    time = temp;
+                float moveTime = m_AllBallList[i].ForceFinishSimulation(pos, GameplayConfig.S.ballForceFinishSpeed, m_EaseType);
+                if (moveTime > time)
+                    time = moveTime;
             }
 
             FinishSimulation(time);
@@ -211,11 +211,11 @@ namespace SydaTia.Game
             }
         }
 
-        protected void UpdateBallCountLabel(bool position)
+        protected void UpdateBallCountLabel(bool updatePosition)
         {
             WorldUIPanel.S.UpdateBallTextLabel(m_RecycleBallCount);
 
-            if (!position)
+            if (!updatePosition)
                 return;
 
             Vector3 pos = m_BallRoot.TransformPoint(new Vector3(0, m_BallRadium, 0));
@@ -329,7 +329,7 @@ namespace SydaTia.Game
             if (!CheckIsShootAble())
                 return;
 
-            Vector2 nextDir = Precent2ShootPosition(precent);
+            Vector2 nextDir = Precent2ShootDir(precent);
             Shoot(nextDir);
         }
 
@@ -346,7 +346,7 @@ namespace SydaTia.Game
                 m_HeadBall = m_AllBallList[0];
             }
 
-            Vector2 nextDir = Precent2ShootPosition(precent);
+            Vector2 nextDir = Precent2ShootDir(precent);
             Vector2 ori = m_HeadBall.transform.position;
             m_SignLine.SetOriAndDirection(ori, nextDir, m_HeadBall.radium);
         }
@@ -453,7 +453,7 @@ namespace SydaTia.Game
             EventSystem.S.Send(EventID.OnSimulationBegin);
         }
 
-        protected Vector2 Precent2ShootPosition(float precent)
+        protected Vector2 Precent2ShootDir(float precent)
         {
             float radian = (175 - 170 * precent) * Mathf.Deg2Rad;
             return new Vector2(Mathf.Cos(radian), Mathf.Sin(radian));

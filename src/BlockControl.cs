@@ -164,33 +164,33 @@ namespace SydaTia.Game
 			int tempBlockIndex = m_TempInfoArray.Length - 1;
 			for (; genCount > 0; genCount--)
 			{
-				int genCount2 = round;
+				int blockCount = round;
 
 				if (genCount > specialCount)
 				{
 					if ( (!spicialLevel) && ((m_RoundCount % 5) == 0))
 					{
 						spicialLevel = true;
-						genCount2 *= 2;
+						blockCount *= 2;
 					}
 					int rand = RandomHelper.Range(0, 100);
 
-					int randLineIndex = RandomHelper.Range(2, 5);
+					int lifeTime = RandomHelper.Range(2, 5);
 
 					if (rand < 5)
 					{
-						m_TempInfoArray[tempBlockIndex] = new BlockInfo(TDBlockTable.GetRandomBlockIDAsType(BlockType.CLEAR_LINE_H), BlockType.CLEAR_LINE_H, genCount2, randLineIndex);
+						m_TempInfoArray[tempBlockIndex] = new BlockInfo(TDBlockTable.GetRandomBlockIDAsType(BlockType.CLEAR_LINE_H), BlockType.CLEAR_LINE_H, blockCount, lifeTime);
 					}
 					else if (rand < 10)
 					{
-						m_TempInfoArray[tempBlockIndex] = new BlockInfo(TDBlockTable.GetRandomBlockIDAsType(BlockType.CLEAR_LINE_V), BlockType.CLEAR_LINE_V, genCount2, randLineIndex);
+						m_TempInfoArray[tempBlockIndex] = new BlockInfo(TDBlockTable.GetRandomBlockIDAsType(BlockType.CLEAR_LINE_V), BlockType.CLEAR_LINE_V, blockCount, lifeTime);
 					}
 					else
-						m_TempInfoArray[tempBlockIndex] = new BlockInfo(TDBlockTable.GetRandomBlockIDAsType(BlockType.BLOCK), BlockType.BLOCK, genCount2, -1);
+						m_TempInfoArray[tempBlockIndex] = new BlockInfo(TDBlockTable.GetRandomBlockIDAsType(BlockType.BLOCK), BlockType.BLOCK, blockCount, -1);
 				}
 				else
 				{
-					m_TempInfoArray[tempBlockIndex] = new BlockInfo(TDBlockTable.GetRandomBlockIDAsType(BlockType.BOOM), BlockType.BOOM, genCount2, -1);
+					m_TempInfoArray[tempBlockIndex] = new BlockInfo(TDBlockTable.GetRandomBlockIDAsType(BlockType.BOOM), BlockType.BOOM, blockCount, -1);
 
 				}
 				tempBlockIndex--;
@@ -224,7 +224,7 @@ namespace SydaTia.Game
 		}
 		#endregion
 		#region 专门的接口 做些小东西
-		public void ReduceTotalCow(int y)
+		public void ReduceTotalRow(int y)
 		{
 			List<BlockInfo> infoList = m_Handler.GetBlockInfosByY(y);
 			for (int i = 0; i < infoList.Count; i++)
@@ -236,7 +236,7 @@ namespace SydaTia.Game
 			}
 		}
 
-		public void ReduceTotalRow(int x)
+		public void ReduceTotalColumn(int x)
 		{
 			List<BlockInfo> infoList = m_Handler.GetBlockInfosByX(x);
 			for (int i = 0; i < infoList.Count; i++)

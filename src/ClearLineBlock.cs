@@ -14,7 +14,7 @@ namespace SydaTia.Game
 		protected override void OnBallHit(Ball ball)
 		{
 			CreateEffect();
-			ReduceTotalCow(m_CurrentIndex.y);
+			ReduceTotalRow(m_CurrentIndex.y);
             TMonoSingleton<AudioMgr>.S.PlaySound("lighting");
 
         }
@@ -27,9 +27,9 @@ namespace SydaTia.Game
 			TMonoSingleton<EffectControl>.S.PlayLineClearEffect(transform.position, true);
 		}
 
-		private void ReduceTotalCow(int y)
+		private void ReduceTotalRow(int y)
 		{
-			TMonoSingleton<LevelControl>.S.blockControl.ReduceTotalCow(y);
+			TMonoSingleton<LevelControl>.S.blockControl.ReduceTotalRow(y);
 		}
     }
 

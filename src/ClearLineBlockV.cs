@@ -9,7 +9,7 @@ namespace SydaTia.Game
 		protected override void OnBallHit(Ball ball)
 		{
 			CreateEffect();
-			ReduceTotalRow(m_CurrentIndex.x);
+			ReduceTotalColumn(m_CurrentIndex.x);
             TMonoSingleton<AudioMgr>.S.PlaySound("lighting");
         }
 
@@ -17,9 +17,9 @@ namespace SydaTia.Game
 		{
 			TMonoSingleton<EffectControl>.S.PlayLineClearEffect(transform.position, false);
 		}
-		private void ReduceTotalRow(int x)
+		private void ReduceTotalColumn(int x)
 		{
-			TMonoSingleton<LevelControl>.S.blockControl.ReduceTotalRow(x);
+			TMonoSingleton<LevelControl>.S.blockControl.ReduceTotalColumn(x);
 		}
 	}
 }
