@@ -12,14 +12,14 @@ namespace SydaTia.Game
         public void Move2BottomEdge(float bottom, float speed, Ease ease)
         {
             bottom += m_Renderer.sprite.bounds.size.y * 0.5f;
-            float num = base.transform.localPosition.y - bottom;
-            base.transform.DOLocalMoveY(bottom, num / speed).SetEase(ease);
+            float distance = transform.localPosition.y - bottom;
+            transform.DOLocalMoveY(bottom, distance / speed).SetEase(ease);
         }
 
         public void Apply()
         {
-            TMonoSingleton<LevelControl>.S.ballControl.AddNewBall(base.transform.position);
-            TMonoSingleton<GameObjectPoolMgr>.S.Recycle(base.gameObject);
+            TMonoSingleton<LevelControl>.S.ballControl.AddNewBall(transform.position);
+            TMonoSingleton<GameObjectPoolMgr>.S.Recycle(gameObject);
         }
     }
 }

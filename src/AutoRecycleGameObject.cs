@@ -40,7 +40,7 @@ namespace SydaTia.Game
 		private void OnTimerTick(int tick)
 		{
 			CancelTimer();
-			TMonoSingleton<GameObjectPoolMgr>.S.Recycle(base.gameObject);
+			TMonoSingleton<GameObjectPoolMgr>.S.Recycle(gameObject);
 		}
 
 		private void OnDisable()

@@ -60,11 +60,11 @@ namespace SydaTia.Game
 				|| m_BlockInfo.GetBlockType() == BlockType.BOOM
 				|| m_BlockInfo.GetBlockType() == 6)
 			{
-				int num = m_BlockInfo.GetBlockCount();
-				num -= count;
-				m_BlockInfo.SetBlockCount(num);
+				int blockCount = m_BlockInfo.GetBlockCount();
+				blockCount -= count;
+				m_BlockInfo.SetBlockCount(blockCount);
 				SyncCountLabel();
-				if (num <= 0)
+				if (blockCount <= 0)
 				{
 					Eliminate(true, true);
 				}
@@ -78,12 +78,12 @@ namespace SydaTia.Game
 				return;
 			}
 
-			int num = m_BlockInfo.GetBlockCount();
-			num -= (int)(num * precent);
-			--num;
-			m_BlockInfo.SetBlockCount(num);
+			int blockCount = m_BlockInfo.GetBlockCount();
+			blockCount -= (int)(blockCount * precent);
+			--blockCount;
+			m_BlockInfo.SetBlockCount(blockCount);
 			SyncCountLabel();
-			if (num <= 0)
+			if (blockCount <= 0)
 			{
 				Eliminate(true, true);
 			}
@@ -290,7 +290,7 @@ namespace SydaTia.Game
         protected void ShowFlowScore()
         {
             TMonoSingleton<LevelControl>.S.m_ClearBlockNum++;
-            WorldUIPanel.S.AllocateScoreText(transform, TMonoSingleton<LevelControl>.S.m_ClearBlockNum * 10);
+            WorldUIPanel.S.AllocateScoreText(transform, TMonoSingleton<LevelControl>.S.m_ClearBlockNum * Define.BLOCK_SCORE);
         }
 
         protected void ShowDisappearAnim()

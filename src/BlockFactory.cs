@@ -31,8 +31,8 @@ namespace SydaTia.Game
 
         private void AddPool(string name, bool isSkill = true)
         {
-            GameObject res = m_ResLoader.LoadSync(name) as GameObject;
-            TMonoSingleton<GameObjectPoolMgr>.S.AddPool(name, res, 10, 1);
+            GameObject prefab = m_ResLoader.LoadSync(name) as GameObject;
+            TMonoSingleton<GameObjectPoolMgr>.S.AddPool(name, prefab, 10, 1);
 
             if (isSkill)
             {

@@ -108,38 +108,38 @@ namespace SydaTia.Game
                 Log.e("Invalid Block ID.");
                 return;
             }
-            GameObject p = TMonoSingleton<GameObjectPoolMgr>.S.Allocate(data.prefabName);
-            Block component = p.GetComponent<Block>();
-            info.SetBindBlock(component);
-            component.SetBlockInfo(info);
-            p.transform.SetParent(m_BlockRoot);
-            component.SyncPosition(m_GridCoordinateSystem, false);
+            GameObject blockObject = TMonoSingleton<GameObjectPoolMgr>.S.Allocate(data.prefabName);
+            Block block = blockObject.GetComponent<Block>();
+            info.SetBindBlock(block);
+            block.SetBlockInfo(info);
+            blockObject.transform.SetParent(m_BlockRoot);
+            block.SyncPosition(m_GridCoordinateSystem, false);
         }
 
         protected void OnBlockMoveDown(int key, params object[] args)
         {
             List<BlockInfo> list = handler.blockInfoList;
-            for (int num = list.Count - 1; num >= 0; num--)
+            for (int i = list.Count - 1; i >= 0; i--)
             {
-                if (list[num].GetBindBlock() != null)
+                if (list[i].GetBindBlock() != null)
                 {
-                    list[num].GetBindBlock().SyncPosition(m_GridCoordinateSystem, true);
+                    list[i].GetBindBlock().SyncPosition(m_GridCoordinateSystem, true);
                 }
             }
         }
 
         protected void Update()
         {
-            if (!(levelControl == null))
+            if (levelControl != null)
             {
                 if (levelControl.isLevelRunning)
                 {
                     List<BlockInfo> list = handler.blockInfoList;
-                    for (int num = list.Count - 1; num >= 0; num--)
+                    for (int i = list.Count - 1; i >= 0; i--)
                     {
-                        if (list[num].GetBindBlock() != null)
+                        if (list[i].GetBindBlock() != null)
                         {
-                            list[num].GetBindBlock().CheckHitEffect();
+                            list[i].GetBindBlock().CheckHitEffect();
                         }
                     }
                 }

@@ -38,8 +38,8 @@ namespace SydaTia.Game
 				Log.w("Invalid ItemID:" + boostID);
 				return;
 			}
-			TDBoost data2 = TDBoostTable.GetData(boostID);
-			if (data2 == null)
+			TDBoost boostData = TDBoostTable.GetData(boostID);
+			if (boostData == null)
 			{
 				Log.w("Invalid BoostID:" + boostID);
 				return;
@@ -52,12 +52,12 @@ namespace SydaTia.Game
 				{
 					TMonoSingleton<UIMgr>.S.OpenPanel(UIID.ShopPanel);
 				}
-				else if (UseBoostInner(data2))
+				else if (UseBoostInner(boostData))
 				{
 					PlayerInfoMgr.AddDiamondCount(-data.price);
 				}
 			}
-			else if (UseBoostInner(data2))
+			else if (UseBoostInner(boostData))
 			{
 				DataClassHandler<PlayerInfo>.data.AddItemCount(boostID, -1);
 			}

@@ -8,10 +8,10 @@ namespace SydaTia.Game
 
         private void OnTriggerEnter2D(Collider2D collision)
         {
-            Ball component = collision.GetComponent<Ball>();
-            if (!(component == null))
+            Ball ball = collision.GetComponent<Ball>();
+            if (ball != null)
             {
-                component.OnHitBottom();
+                ball.OnHitBottom();
             }
         }
     }

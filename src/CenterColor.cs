@@ -31,9 +31,9 @@ namespace SydaTia.Game
         #region Private Methods
         private void OnChangeBgColor(int key, params object[] param)
         {
-            int result = int.Parse(param[0].ToString());
-            ChangeBgColor(result);
-            if (result >= 0)
+            int colorIndex = int.Parse(param[0].ToString());
+            ChangeBgColor(colorIndex);
+            if (colorIndex >= 0)
             {
                 m_TopRenderer.color = new Color(0, 0, 0, 0.5f);
                 m_BottomRenerer.color = new Color(0, 0, 0, 0.5f);

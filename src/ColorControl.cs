@@ -37,7 +37,7 @@ namespace SydaTia.Game
 
 		public Color GetBlockColor(int index, int blockCount)
 		{
-			float precent = (float)blockCount / m_MaxBlockCount;
+			float precent = blockCount / m_MaxBlockCount;
 			return ColorGradientHelper.CalcualteColor(m_Config.GetBlockColor(TMonoSingleton<LevelControl>.S.ColorIndex), precent);
 		}
 
@@ -54,14 +54,14 @@ namespace SydaTia.Game
 		private CustomColorConfig LoadConfig()
 		{
 			ResLoader resLoader = ResLoader.Allocate("ColorModule");
-			Object @object = resLoader.LoadSync("ColorConfig");
-			if (@object == null)
+			Object asset = resLoader.LoadSync("ColorConfig");
+			if (asset == null)
 			{
 				Log.e("Not Find Color Config.");
 				resLoader.Recycle2Cache();
 				return null;
 			}
-			CustomColorConfig customColorConfig = @object as CustomColorConfig;
+			CustomColorConfig customColorConfig = asset as CustomColorConfig;
 			CustomColorConfig result = Object.Instantiate(customColorConfig);
 			resLoader.Recycle2Cache();
 			return result;

@@ -99,10 +99,10 @@ namespace SydaTia.Game
             }
             m_BlockInfo.SetBlockID(toggle.blockID);
 
-            if (m_BlockInfo.GetBlockType() == (int)BlockType.CLEAR_LINE_H ||
-                m_BlockInfo.GetBlockType() == (int)BlockType.BOOM ||
-                m_BlockInfo.GetBlockType() == (int)BlockType.CLEAR_LINE_V ||
-                m_BlockInfo.GetBlockType() == (int)BlockType.ADD_PROP)
+            if (m_BlockInfo.GetBlockType() == BlockType.CLEAR_LINE_H ||
+                m_BlockInfo.GetBlockType() == BlockType.BOOM ||
+                m_BlockInfo.GetBlockType() == BlockType.CLEAR_LINE_V ||
+                m_BlockInfo.GetBlockType() == BlockType.ADD_PROP)
             {
                 m_BlockInfo.SetBlockCount(1);
             }

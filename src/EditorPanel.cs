@@ -94,8 +94,8 @@ namespace SydaTia.Game
                 }
 
                 int index = i;
-                m_BlockToggles[i].toggle.onValueChanged.AddListener((result) => {
-                    if (result)
+                m_BlockToggles[i].toggle.onValueChanged.AddListener((isOn) => {
+                    if (isOn)
                     {
                         m_SelectToggleHandler = m_BlockToggles[index];
                     }
@@ -141,9 +141,8 @@ namespace SydaTia.Game
                 return;
             }
 
-            int totalCount = m_BlockInfos.Count - 1;
             List<BlockInfo> tempBlockInfo = new List<BlockInfo>();
-            for (int n = totalCount; n >= 0; n--)
+            for (int n = m_BlockInfos.Count - 1; n >= 0; n--)
             {
                 BlockInfo blockInfo = m_BlockInfos[n];
                 if (blockInfo.GetBlockID() > 0)

@@ -27,7 +27,7 @@ namespace SydaTia.Game
         #region Panel Life Cycle
         protected override void OnUIInit()
         {
-            m_RetryButton.onClick.AddListener(OnClickContinueButton);
+            m_RetryButton.onClick.AddListener(OnClickRetryButton);
         }
 
         protected override void OnPanelOpen(params object[] args)
@@ -66,7 +66,7 @@ namespace SydaTia.Game
                     }
                     else
                     {
-                        GameMgr.S.databaseModule.TotalScore -= 5000;
+                        GameMgr.S.databaseModule.TotalScore -= Define.TOTAl_SCORE_BAR;
                         GameMgr.S.databaseModule.HasGetDiamond1 = -1;
                         GameMgr.S.databaseModule.HasGetDiamond2 = -1;
                     }
@@ -75,12 +75,12 @@ namespace SydaTia.Game
             }
         }
 
-        protected void OnClickContinueButton()
+        protected void OnClickRetryButton()
         {
             CloseSelfPanel();
             GameplayMgr.S.OverLevel();
             GameplayMgr.S.CleanLevel();
-            if (TMonoSingleton<LevelControl>.S.levelData.id == 1000001)
+            if (TMonoSingleton<LevelControl>.S.levelData.id == Define.LEVEL_ENDLESS_ID)
             {
                 GameplayMgr.S.OpenEndlessLevel();
             }
@@ -100,7 +100,7 @@ namespace SydaTia.Game
 
         private void CalcGetScore()
         {
-            m_GetScoreImage.fillAmount = GameMgr.S.databaseModule.TotalScore / 5000f;
+            m_GetScoreImage.fillAmount = GameMgr.S.databaseModule.TotalScore / (float)Define.TOTAl_SCORE_BAR;
             float[] values = new float[] { 0.5f, 1f };
             int[] hasGetState = new int[] { GameMgr.S.databaseModule.HasGetDiamond1, GameMgr.S.databaseModule.HasGetDiamond2 };
 
@@ -117,10 +117,10 @@ namespace SydaTia.Game
             }
         }
 
-        private void EnableButton(Button button, bool v)
+        private void EnableButton(Button button, bool enable)
         {
-            button.enabled = v;
-            button.GetComponent<Image>().color = v ? Color.white : Color.gray;
+            button.enabled = enable;
+            button.GetComponent<Image>().color = enable ? Color.white : Color.gray;
         }
         #endregion
     }

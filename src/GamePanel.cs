@@ -73,17 +73,17 @@ namespace SydaTia.Game
 
 
             //开启事件监听
-            this.RegisterEvent<EventID>(EventID.OnSimulationBegin, UpdateForceFinishSimulationButton);
-            this.RegisterEvent<EventID>(EventID.OnSimulationEnd, UpdateForceFinishSimulationButton);
-            this.RegisterEvent<EventID>(EventID.OnSimulationSpeedChange, UpdateSpeedUpTagState);
+            RegisterEvent<EventID>(EventID.OnSimulationBegin, UpdateForceFinishSimulationButton);
+            RegisterEvent<EventID>(EventID.OnSimulationEnd, UpdateForceFinishSimulationButton);
+            RegisterEvent<EventID>(EventID.OnSimulationSpeedChange, UpdateSpeedUpTagState);
 
 
 
-            this.RegisterEvent<EventID>(EventID.OnBlockMoveDown, OnBlockMoveDown);
-            this.RegisterEvent<EventID>(EventID.OnLevelScoreUpdate, OnLevelScoreUpdate);
-            this.RegisterEvent<EventID>(EventID.OnLevelInnerStateChange, UpdateControlUIState);
-            this.RegisterEvent<EventID>(EventID.OnLevelClean, OnLevelClean);
-            this.RegisterEvent<EventID>(EventID.OnUseFlash, OnUseFlash);
+            RegisterEvent<EventID>(EventID.OnBlockMoveDown, OnBlockMoveDown);
+            RegisterEvent<EventID>(EventID.OnLevelScoreUpdate, OnLevelScoreUpdate);
+            RegisterEvent<EventID>(EventID.OnLevelInnerStateChange, UpdateControlUIState);
+            RegisterEvent<EventID>(EventID.OnLevelClean, OnLevelClean);
+            RegisterEvent<EventID>(EventID.OnUseFlash, OnUseFlash);
             m_WarningRoot.GetComponent<CanvasGroup>().DOFade(0.2f, 1).SetLoops(-1, LoopType.Yoyo);
             Anim.PlayFadeOutEffect(m_FlashImage.transform, 0.4f);
 
@@ -92,7 +92,7 @@ namespace SydaTia.Game
 
             //开启横幅
             AdsMgr.S.ShowBannerAd(AdDefine.AD_PLACEMENT_MAIM_BANNER, AdSize.Banner, AdPosition.Top);
-            if (LevelControl.S.currentLevelID == 1000001)
+            if (LevelControl.S.currentLevelID == Define.LEVEL_ENDLESS_ID)
             {
                 LevelControl.S.PlayLastTime = Time.timeSinceLevelLoad;
                 LevelControl.S.PlayTime = 0;
@@ -215,14 +215,14 @@ namespace SydaTia.Game
                 float[] starArr = { 0.1f, 0.8f, 1f };
                 int n = LevelControl.S.CalcStarNum();
                 n = Mathf.Min(2, n);
-                float num = 0;
-                float score_next = 0;
+                float reachedProgress = 0;
+                float reachedScore = 0;
                 for (int i = 0; i < n; i++)
                 {
-                    num += starArr[i];
-                    score_next += scoreArr[i];
+                    reachedProgress += starArr[i];
+                    reachedScore += scoreArr[i];
                 }
-                float progress = num + (score - score_next) / scoreArr[n] * starArr[n];
+                float progress = reachedProgress + (score - reachedScore) / scoreArr[n] * starArr[n];
                 m_ScorePregress.fillAmount = progress;
 
                 RefeshStar(LevelControl.S.CalcStarNum());
@@ -235,9 +235,9 @@ namespace SydaTia.Game
         {
             if (star > 0 && m_StarImage[star - 1].color == Color.black)
             {
-                float n = 2.4f;
+                float startScale = 2.4f;
                 float time = 0.3f;
-                m_StarImage[star - 1].transform.localScale = new Vector3(n, n, n);
+                m_StarImage[star - 1].transform.localScale = new Vector3(startScale, startScale, startScale);
                 m_StarImage[star - 1].transform.DOScale(1, time);
                 m_StarImage[star - 1].transform.DOLocalRotate(new Vector3(0, 0, 720), time);
                 m_StarImage[star - 1].DOColor(ColorUtils.HexToColor("FFFFFF"), time);

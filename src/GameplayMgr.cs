@@ -195,10 +195,10 @@ namespace SydaTia.Game
                 return;
             }
 
-            string str = string.Format(shareContext, GameMgr.S.databaseModule.highScore.value);
-            TSingleton<SocialMgr>.S.ShareTextWithURL(str, string.Empty, TSingleton<SocialMgr>.S.GetMarketDetailPageURL());
+            string shareText = string.Format(shareContext, GameMgr.S.databaseModule.highScore.value);
+            TSingleton<SocialMgr>.S.ShareTextWithURL(shareText, string.Empty, TSingleton<SocialMgr>.S.GetMarketDetailPageURL());
 
-            Log.i("Share:" + str);
+            Log.i("Share:" + shareText);
         }
 
         #region Level
@@ -208,7 +208,7 @@ namespace SydaTia.Game
         public void OpenEndlessLevel()
         {
             TMonoSingleton<DataAnalysisMgr>.S.CustomEvent(DataAnalysisDefine.CHALLENGE_LEVENT);
-            TMonoSingleton<LevelControl>.S.nextLevelID = 1000001;
+            TMonoSingleton<LevelControl>.S.nextLevelID = Define.LEVEL_ENDLESS_ID;
             TSingleton<EventSystem>.S.Send(EventID.OnChangeBgColor,TMonoSingleton<LevelControl>.S.ColorIndex);
             InitLevel();
             StartLevel();

@@ -53,8 +53,8 @@ namespace SydaTia.Game
 
             // The listener is added before isOn is set, so if the stored setting differs, setting
             // isOn fires the listener and writes the same value back to AudioMgr.
-            m_SoundToggle.onValueChanged.AddListener((result)=> {
-                TMonoSingleton<AudioMgr>.S.isSoundEnable = result;
+            m_SoundToggle.onValueChanged.AddListener((isOn)=> {
+                TMonoSingleton<AudioMgr>.S.isSoundEnable = isOn;
             });
             m_SoundToggle.isOn = TMonoSingleton<AudioMgr>.S.isSoundEnable;
 

@@ -457,7 +457,7 @@ namespace SydaTia.Game
 
         public void AddScore(int score = 0)
         {
-            m_Score += TMonoSingleton<LevelControl>.S.m_ClearBlockNum * 10;
+            m_Score += TMonoSingleton<LevelControl>.S.m_ClearBlockNum * Define.BLOCK_SCORE;
       
             TSingleton<EventSystem>.S.Send(EventID.OnLevelScoreUpdate);
         }
@@ -476,7 +476,7 @@ namespace SydaTia.Game
             }
 
             m_StateTracker.Tracker();
-            if (m_CurrentLevelID == 1000001)
+            if (m_CurrentLevelID == Define.LEVEL_ENDLESS_ID)
             {
                 m_PlayTime = UnityEngine.Time.timeSinceLevelLoad - m_LastPlayTime;
             }

@@ -35,9 +35,9 @@ namespace SydaTia.Game
         {
             if (m_PropsList.Count != 0)
             {
-                for (int num = m_PropsList.Count - 1; num >= 0; num--)
+                for (int i = m_PropsList.Count - 1; i >= 0; i--)
                 {
-                    TMonoSingleton<GameObjectPoolMgr>.S.Recycle(m_PropsList[num].gameObject);
+                    TMonoSingleton<GameObjectPoolMgr>.S.Recycle(m_PropsList[i].gameObject);
                 }
                 m_PropsList.Clear();
             }
@@ -45,21 +45,21 @@ namespace SydaTia.Game
 
         public void AddBallAddProp(Vector3 worldPosition)
         {
-            GameObject gameObject = TMonoSingleton<GameObjectPoolMgr>.S.Allocate("AddBallProp");
-            AddBallProp component = gameObject.GetComponent<AddBallProp>();
-            component.transform.SetParent(m_PropRoot);
-            component.transform.position = worldPosition;
-            component.Move2BottomEdge(m_BottomY, m_DropSpeed * levelControl.speedScale, m_DropEase);
-            m_PropsList.Add(component);
+            GameObject propObject = TMonoSingleton<GameObjectPoolMgr>.S.Allocate("AddBallProp");
+            AddBallProp prop = propObject.GetComponent<AddBallProp>();
+            prop.transform.SetParent(m_PropRoot);
+            prop.transform.position = worldPosition;
+            prop.Move2BottomEdge(m_BottomY, m_DropSpeed * levelControl.speedScale, m_DropEase);
+            m_PropsList.Add(prop);
         }
 
         public void ApplyAllProps()
         {
             if (m_PropsList.Count != 0)
             {
-                for (int num = m_PropsList.Count - 1; num >= 0; num--)
+                for (int i = m_PropsList.Count - 1; i >= 0; i--)
                 {
-                    m_PropsList[num].Apply();
+                    m_PropsList[i].Apply();
                 }
                 m_PropsList.Clear();
             }

@@ -7,15 +7,15 @@ namespace SydaTia.Game
         private void OnCollisionEnter2D(Collision2D collision)
         {
             Rigidbody2D rigidbody = collision.rigidbody;
-            if (!(rigidbody == null))
+            if (rigidbody != null)
             {
                 Vector2 velocity = rigidbody.velocity;
                 if (!(velocity.y < -0.001f) && !(velocity.y > 0.001f))
                 {
-                    Ball component = rigidbody.GetComponent<Ball>();
-                    if (!(component == null))
+                    Ball ball = rigidbody.GetComponent<Ball>();
+                    if (ball != null)
                     {
-                        if (component.isSimulation)
+                        if (ball.isSimulation)
                         {
                             if (velocity.y < 0.001f)
                             {
