@@ -13,15 +13,15 @@ namespace SydaTia.Game
     {
         private string m_Name;
 
-        private EInt m_Id = ( EInt )0;
+        private EInt m_Id = 0;
 
-        private EInt m_TypeID = ( EInt )0;
+        private EInt m_TypeID = 0;
 
-        private EInt m_Condition1 = ( EInt )0;
+        private EInt m_Condition1 = 0;
 
-        private EInt m_RewardItem = ( EInt )0;
+        private EInt m_RewardItem = 0;
 
-        private EInt m_RewardNum = ( EInt )0;
+        private EInt m_RewardNum = 0;
 
         public TDAchievement()
         {

@@ -13,13 +13,13 @@ namespace SydaTia.Game
     {
         //--------------------------------------------------------------------------------
 
-        public int id { get { return (int)m_Id; } }
+        public int id { get { return m_Id; } }
 
         public string process { get { return m_Process; } }
 
         //--------------------------------------------------------------------------------
 
-        private EInt m_Id = (EInt)0;
+        private EInt m_Id = 0;
         private List<TDAchievement> m_Achievements = null;
 
         private string m_Process;
@@ -60,7 +60,7 @@ namespace SydaTia.Game
                 switch (filedIndex[indexer])
                 {
                     case 0:
-                        m_Id = (EInt)dataR.ReadInt();
+                        m_Id = dataR.ReadInt();
                         break;
                     case 1:
                         m_Process = (dataR.ReadString());

@@ -12,11 +12,11 @@ namespace SydaTia.Game
 
         private string m_PrefabName;
 
-        private EInt m_Id = ( EInt )0;
+        private EInt m_Id = 0;
 
-        private EInt m_Radium = ( EInt )0;
+        private EInt m_Radium = 0;
 
-        private EInt m_Price = ( EInt )0;
+        private EInt m_Price = 0;
 
         public TDBall()
         {

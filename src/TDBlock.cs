@@ -12,9 +12,9 @@ namespace SydaTia.Game
 
         private string m_PrefabName;
 
-        private EInt m_Id = ( EInt )0;
+        private EInt m_Id = 0;
 
-        private EInt m_BlockType = ( EInt )0;
+        private EInt m_BlockType = 0;
 
         public TDBlock()
         {

@@ -10,7 +10,7 @@ namespace SydaTia.Game
     {
         private string m_BoostFunc;
 
-        private EInt m_Id = ( EInt )0;
+        private EInt m_Id = 0;
 
         public TDBoost()
         {

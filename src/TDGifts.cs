@@ -12,11 +12,11 @@ namespace SydaTia.Game
 
         private string m_PicName;
 
-        private EInt m_Id = ( EInt )0;
+        private EInt m_Id = 0;
 
-        private EInt m_Count = ( EInt )0;
+        private EInt m_Count = 0;
 
-        private EInt m_Index = ( EInt )0;
+        private EInt m_Index = 0;
 
         public TDGifts()
         {

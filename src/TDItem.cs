@@ -10,9 +10,9 @@ namespace SydaTia.Game
     {
         private string m_SpriteName;
 
-        private EInt m_Id = ( EInt )0;
+        private EInt m_Id = 0;
 
-        private EInt m_Price = ( EInt )0;
+        private EInt m_Price = 0;
 
         public TDItem()
         {

@@ -10,21 +10,21 @@ namespace SydaTia.Game
     {
         private bool m_DesignLevel;
 
-        private EInt m_Id = ( EInt )0;
+        private EInt m_Id = 0;
 
-        private EInt m_LevelModel = ( EInt )0;
+        private EInt m_LevelModel = 0;
 
-        private EInt m_BallCount = ( EInt )0;
+        private EInt m_BallCount = 0;
 
-        private EInt m_RandomBlockCount = ( EInt )0;
+        private EInt m_RandomBlockCount = 0;
 
-        private EInt m_ElimiteCount = ( EInt )0;
+        private EInt m_ElimiteCount = 0;
 
-        private EInt m_Score1 = ( EInt )0;
+        private EInt m_Score1 = 0;
 
-        private EInt m_Score2 = ( EInt )0;
+        private EInt m_Score2 = 0;
 
-        private EInt m_Score3 = ( EInt )0;
+        private EInt m_Score3 = 0;
 
         public TDLevel()
         {

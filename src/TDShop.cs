@@ -19,19 +19,19 @@ namespace SydaTia.Game
 
         private string m_Icon3;
 
-        private EInt m_PurchaseType = ( EInt )0;
+        private EInt m_PurchaseType = 0;
 
-        private EInt m_Id1 = ( EInt )0;
+        private EInt m_Id1 = 0;
 
-        private EInt m_Id2 = ( EInt )0;
+        private EInt m_Id2 = 0;
 
-        private EInt m_Id3 = ( EInt )0;
+        private EInt m_Id3 = 0;
 
-        private EInt m_Count1 = ( EInt )0;
+        private EInt m_Count1 = 0;
 
-        private EInt m_Count2 = ( EInt )0;
+        private EInt m_Count2 = 0;
 
-        private EInt m_Count3 = ( EInt )0;
+        private EInt m_Count3 = 0;
 
         public TDShop()
         {

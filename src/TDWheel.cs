@@ -10,11 +10,11 @@ namespace SydaTia.Game
     {
         private string m_Icon;
 
-        private EInt m_Id = ( EInt )0;
+        private EInt m_Id = 0;
 
-        private EInt m_RewardItem = ( EInt )0;
+        private EInt m_RewardItem = 0;
 
-        private EInt m_RewardNum = ( EInt )0;
+        private EInt m_RewardNum = 0;
 
         public TDWheel()
         {
