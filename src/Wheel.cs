@@ -33,15 +33,15 @@ namespace SydaTia.Game
             }
         }
 
-        public void ToWheel(int reward)
+        public void ToWheel(int rewardIndex)
         {
-            // 67.5 - 45 * reward cancels the slot angle -67.5 + 45 * index set in
+            // 67.5 - 45 * rewardIndex cancels the slot angle -67.5 + 45 * index set in
             // WheelReward.Init, so the chosen slot ends at zero after 20 whole turns. Example:
-            // reward 3 gives 7132.5 against a slot at 67.5. SetUpdate(true) keeps it spinning
+            // rewardIndex 3 gives 7132.5 against a slot at 67.5. SetUpdate(true) keeps it spinning
             // while timeScale is 0.
-            m_WheelBg.transform.DORotate(new Vector3(0, 0, 20 * 360 + 67.5f - (45f * reward)), 5f, RotateMode.FastBeyond360).SetEase(Ease.InOutCubic).SetUpdate(true).OnComplete(() =>
+            m_WheelBg.transform.DORotate(new Vector3(0, 0, 20 * 360 + 67.5f - (45f * rewardIndex)), 5f, RotateMode.FastBeyond360).SetEase(Ease.InOutCubic).SetUpdate(true).OnComplete(() =>
             {
-                m_Rewards[reward].RewardItem();
+                m_Rewards[rewardIndex].RewardItem();
                 m_Panel.OnWheelComplete();
             });
         }
@@ -91,10 +91,10 @@ namespace SydaTia.Game
             m_WheelButton.interactable = false;
             m_WheelButton.gameObject.SetActive(false);
             m_CloseButton.gameObject.SetActive(false);
-            Wheel();
+            Spin();
         }
 
-        private void Wheel()
+        private void Spin()
         {
             m_rewardIndex = Ixberex.RandomHelper.Range(0, 7);
             m_Wheel.ToWheel(m_rewardIndex);
@@ -113,7 +113,7 @@ namespace SydaTia.Game
             {
                 // Spins again with a new index, Close hidden, and OnWheelComplete grants that spin's reward.
                 m_CloseButton.gameObject.SetActive(false);
-                Wheel();
+                Spin();
             }
         }
 

@@ -13,12 +13,12 @@ namespace SydaTia.Game
         [SerializeField]
         private Text m_RewardNumText;
 
-        private int m_num;
+        private int m_RewardNum;
 
         public void Init(AbstractPanel panel, string rewardImage, int rewardNum, int index)
         {
-            // m_num is overwritten by RewardItem's clamp and restored here on the next open.
-            m_num = rewardNum;
+            // m_RewardNum is overwritten by RewardItem's clamp and restored here on the next open.
+            m_RewardNum = rewardNum;
             m_RewardImage.sprite = panel.FindSprite(rewardImage, false);
             m_RewardNumText.text = rewardNum.ToString();   
             gameObject.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, -67.5f + 45 * index));
@@ -27,9 +27,9 @@ namespace SydaTia.Game
         public void RewardItem()
         {
             // Caps the flying icons at one to three, whatever the reward amount.
-            m_num = Mathf.Clamp(m_num, 1, 3);
+            m_RewardNum = Mathf.Clamp(m_RewardNum, 1, 3);
 
-            for (int i = 0; i < m_num; i++)
+            for (int i = 0; i < m_RewardNum; i++)
             {
                 float 
                     randX = 0f, 
