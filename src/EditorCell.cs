@@ -48,7 +48,7 @@ namespace SydaTia.Game
             int lifeTime;
             if (int.TryParse(msg, out lifeTime))
             {
-                m_BlockInfo.SetExistTime(lifeTime);
+                m_BlockInfo.SetLifeTime(lifeTime);
             }
         }
 
@@ -81,7 +81,7 @@ namespace SydaTia.Game
                 TDBlock data = TDBlockTable.GetData(m_BlockInfo.GetBlockID());
                 m_Icon.sprite = m_EditorPanel.FindSprite(data.spriteName);
                 m_CountLabel.text = m_BlockInfo.GetBlockCount().ToString();
-                m_LifetimeLabel.text = m_BlockInfo.GetExistTime().ToString();
+                m_LifetimeLabel.text = m_BlockInfo.GetLifeTime().ToString();
             }
         }
 

@@ -151,7 +151,7 @@ namespace SydaTia.Game
                     int indexH = m_Height - n / m_Width - 1;
                     blockInfo.SetBlockIndexX(indexW);
                     blockInfo.SetBlockIndexY(indexH);
-                    blockInfo.SetExistTime(m_BlockInfos[n].GetExistTime());
+                    blockInfo.SetLifeTime(m_BlockInfos[n].GetLifeTime());
                     tempBlockInfo.Add(blockInfo);
                 }
             }

@@ -251,7 +251,7 @@ namespace SydaTia.Game
         /// <summary>
         /// 关卡死亡
         /// </summary>
-        public void OnGameOver(int diedTime)
+        public void OnGameOver(int diedCount)
         {
             Handheld.Vibrate();
             m_StateMachine.SetCurrentStateByID(GameplayStateID.LevelDying, false);

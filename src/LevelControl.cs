@@ -51,7 +51,7 @@ namespace SydaTia.Game
         /// <summary>
         /// 死亡次数
         /// </summary>
-        private int m_DiedTime;
+        private int m_DiedCount;
 
         /// <summary>
         /// 历史最高记录
@@ -252,9 +252,9 @@ namespace SydaTia.Game
             get { return m_CurrentLevelID; }
         }
 
-        public int diedTime
+        public int diedCount
         {
-            get { return m_DiedTime; }
+            get { return m_DiedCount; }
         }
   
 
@@ -288,8 +288,8 @@ namespace SydaTia.Game
 
         public void OnReachBottom()
         {
-            m_DiedTime += 1;
-            GameplayMgr.S.OnGameOver(m_DiedTime);
+            m_DiedCount += 1;
+            GameplayMgr.S.OnGameOver(m_DiedCount);
         }
 
         public void OnPrepareFinish()
@@ -350,7 +350,7 @@ namespace SydaTia.Game
             m_LevelModel.SetLevelID(m_CurrentLevelID);
             m_SkillSystem.RemoveAllSkill();
             m_IsRunning = false;
-            m_DiedTime = 0;
+            m_DiedCount = 0;
             m_Score = 0;
 
             for (int i = 0; i < m_LevelComponment.Length; i++)

@@ -69,7 +69,7 @@ namespace SydaTia.Game
 			return m_BlockType;
 		}
 
-		public void SetExistTime(int lifeTime)
+		public void SetLifeTime(int lifeTime)
 		{
 			e = lifeTime;
 		}
@@ -84,7 +84,7 @@ namespace SydaTia.Game
 			initCount = count;
 		}
 
-		public int GetExistTime()
+		public int GetLifeTime()
 		{
 			return e;
 		}

@@ -76,8 +76,8 @@ namespace SydaTia.Game
             }
             else
             {
-                float p = m_Duration / m_WaitDuration;
-                m_ProgreeImage.fillAmount = 1 - p;
+                float progress = m_Duration / m_WaitDuration;
+                m_ProgreeImage.fillAmount = 1 - progress;
             }
         }
 
@@ -137,7 +137,7 @@ namespace SydaTia.Game
 
         protected int GetReviveCost()
         {
-            return TMonoSingleton<LevelControl>.S.diedTime * 100 + 100;
+            return TMonoSingleton<LevelControl>.S.diedCount * 100 + 100;
         }
 
         protected void OnClickCloseButton()

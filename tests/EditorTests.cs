@@ -116,7 +116,7 @@ namespace SydaTia.Tests
                 BlockInfo info = GameRunner.Field<List<BlockInfo>>(panel, "m_BlockInfos")[5];
                 Assert.Equal(1, info.GetBlockID());
                 Assert.Equal(9, info.GetBlockCount());
-                Assert.Equal(3, info.GetExistTime());
+                Assert.Equal(3, info.GetLifeTime());
             }
         }
 

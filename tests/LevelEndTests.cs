@@ -297,7 +297,7 @@ namespace SydaTia.Tests
                 Assert.Null(game.Panel<GameOverInfoPanel>(UIID.GameOverInfoPanel));
                 Assert.Null(game.Panel<GameOverBasePanel>(UIID.GameOverBasePanel));
                 Assert.Equal(1000001, level.currentLevelID);
-                Assert.Equal(0, level.diedTime);
+                Assert.Equal(0, level.diedCount);
                 WaitAiming(game);
                 Assert.True(level.isLevelRunning);
                 Assert.NotNull(game.Panel<GamePanel>(UIID.GamePanel));
