@@ -206,8 +206,6 @@ namespace SydaTia.Game
 
             GameplayMgr.S.ForceOverLevel();
             GameplayMgr.S.CleanLevel();
-            int levelID = TMonoSingleton<LevelControl>.S.currentLevelID +1;
-
             ToNextlevel();
         }
         private void ToNextFaceBookMode()

@@ -28,8 +28,7 @@ namespace SydaTia.Game
 
         public static string GetEditorLevelInfoSavePath(int levelID)
         {
-            string arg = $"level_{levelID}.bin";
-            return $"{persistentDataPath4Recorder}{arg}";
+            return $"{persistentDataPath4Recorder}level_{levelID}.bin";
         }
 
         public static LevelInfo LoadEditorLevelInfo(int levelID)
@@ -44,25 +43,24 @@ namespace SydaTia.Game
 
         public static string GetLevelRuntimePath(int levelID)
         {
-            string arg = $"level_{levelID}.bin";
-            return $"level/{arg}";
+            return $"level/level_{levelID}.bin";
         }
 
         public static void ExportLevels()
         {
-            string path = $"{Application.dataPath}/../Levels";
-            string text = Application.streamingAssetsPath + "/level/";
-            DirectoryInfo directoryInfo = new DirectoryInfo(text);
-            if (directoryInfo.Exists)
+            string sourcePath = $"{Application.dataPath}/../Levels";
+            string exportPath = Application.streamingAssetsPath + "/level/";
+            DirectoryInfo exportDirectory = new DirectoryInfo(exportPath);
+            if (exportDirectory.Exists)
             {
-                directoryInfo.Delete(true);
+                exportDirectory.Delete(true);
             }
-            directoryInfo.Create();
-            DirectoryInfo directoryInfo2 = new DirectoryInfo(path);
-            FileInfo[] files = directoryInfo2.GetFiles();
+            exportDirectory.Create();
+            DirectoryInfo sourceDirectory = new DirectoryInfo(sourcePath);
+            FileInfo[] files = sourceDirectory.GetFiles();
             for (int i = 0; i < files.Length; i++)
             {
-                files[i].CopyTo($"{text}{files[i].Name}");
+                files[i].CopyTo($"{exportPath}{files[i].Name}");
             }
             Log.i("Success Export Level Data");
         }

@@ -52,8 +52,7 @@ namespace SydaTia.Game
 
 		protected LevelInfo LoadLevelInfo()
 		{
-			LevelInfo levelInfo = null;
-			levelInfo = ((!m_LevelData.designLevel) ? new LevelInfo() : LevelInfoHelper.LoadRuntimeLevelInfo(m_LevelData.id));
+			LevelInfo levelInfo = (!m_LevelData.designLevel) ? new LevelInfo() : LevelInfoHelper.LoadRuntimeLevelInfo(m_LevelData.id);
 			if (levelInfo.ballInfo == null)
 			{
 				levelInfo.ballInfo = new BallInfo();

@@ -52,7 +52,7 @@ namespace SydaTia.Game
         /// </summary>
         public override BackKeyCodeResult OnBackKeyDown()
         {
-            this.CloseSelfPanel();
+            CloseSelfPanel();
             return BackKeyCodeResult.PROCESS_AND_BLOCK;
         }
 
@@ -73,7 +73,7 @@ namespace SydaTia.Game
         {
             GameplayMgr.S.ForceOverLevel();
             GameplayMgr.S.CleanLevel();
-            this.CloseSelfPanel();
+            CloseSelfPanel();
             UIMgr.S.OpenPanel(UIID.HomePanel);
         }
 

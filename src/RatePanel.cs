@@ -43,7 +43,7 @@ namespace SydaTia.Game
 
          public override BackKeyCodeResult OnBackKeyDown()
         {
-            this.CloseSelfPanel();
+            CloseSelfPanel();
             return BackKeyCodeResult.PROCESS_AND_BLOCK;
         }
 

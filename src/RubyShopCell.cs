@@ -92,10 +92,10 @@ namespace SydaTia.Game
                 }
                 return;
             }
-            OnClickShare();
+            ShowRewardAd();
         }
 
-        void OnClickShare()
+        void ShowRewardAd()
         {
             TMonoSingleton<DataAnalysisMgr>.S.CustomEvent(DataAnalysisDefine.SHOW_REWARD_VIDEO, "ShopPanel");
             AdDisplayer.Builder().SetOnAdShowResultCallback(OnAdFinishedEvent)

@@ -56,7 +56,7 @@ namespace SydaTia.Game
                 return;
             }
 
-            this.interactable = true;
+            interactable = true;
 
             if (!m_IsInControl)
             {
@@ -114,7 +114,7 @@ namespace SydaTia.Game
 
             if (currentSelectionState == SelectionState.Pressed)
             {
-                this.interactable = false;
+                interactable = false;
             }
         }
 
@@ -127,7 +127,7 @@ namespace SydaTia.Game
                 return;
             }
 
-            this.interactable = true;
+            interactable = true;
             m_IsInControl = true;
 
             if (currentSelectionState == SelectionState.Pressed)

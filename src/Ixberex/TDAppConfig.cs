@@ -42,12 +42,12 @@ namespace Ixberex
 		{
 			while ( true )
 			{
-				int loop = dataR.MoreFieldOnRow();
-				if ( -1 == loop )
+				int nToken = dataR.MoreFieldOnRow();
+				if ( -1 == nToken )
 				{
 					break;
 				}
-				switch ( filedIndex[loop] )
+				switch ( filedIndex[nToken] )
 				{
 					case 0:
 					{
