@@ -220,7 +220,7 @@ namespace SydaTia.Game
 			for (int i = 0; i < m_BlockInfoList.Count; i++)
 			{
 				BlockInfo info = m_BlockInfoList[i];
-				if (info.GetBlockType() == 1 || info.GetBlockType() == 2)
+				if (info.GetBlockType() == BlockType.BLOCK || info.GetBlockType() == BlockType.BLOCK_TRIANGLE)
 				{
 					return true;
 				}
